@@ -1,0 +1,1051 @@
+[System.Serializable]
+[UnityEngine.AddComponentMenu("Camera-Control/Valvatra")]
+public class valvatra6 : UnityEngine.MonoBehaviour
+{
+    public UnityEngine.Transform hitareas;
+
+    public UnityEngine.Font font1;
+
+    public UnityEngine.Font font2;
+
+    public UnityEngine.Transform target1;
+
+    public UnityEngine.Transform targethome;
+
+    public UnityEngine.Transform objtransform;
+
+    public UnityEngine.GameObject obverse;
+
+    public UnityEngine.GameObject reverse;
+
+    public UnityEngine.GameObject side;
+
+    public UnityEngine.Camera camera1;
+
+    public UnityEngine.Light cameralight;
+
+    public UnityEngine.Terrain terrain1;
+
+    public float minh;
+
+    public UnityEngine.Texture2D help;
+
+    public UnityEngine.Texture2D scan;
+
+    public UnityEngine.Texture2D info;
+
+    public UnityEngine.GUISkin customSkin;
+
+    public UnityEngine.Texture2D icon_scan;
+
+    public UnityEngine.Texture2D icon_ques;
+
+    public UnityEngine.Texture2D icon_move;
+
+    public UnityEngine.Texture2D icon_tex;
+
+    public UnityEngine.Texture2D icon_shd;
+
+    public UnityEngine.Texture2D icon_lin;
+
+    public UnityEngine.Texture2D icon_flash;
+
+    public UnityEngine.Texture2D icon_ambient;
+
+    public UnityEngine.Texture2D icon_sun;
+
+    public UnityEngine.Texture2D icon_candle;
+
+    public UnityEngine.Texture2D icon_reset;
+
+    public UnityEngine.Texture2D icon_home;
+
+    public UnityEngine.Texture2D icon_info;
+
+    public UnityEngine.Texture2D icon_turn;
+
+    public UnityEngine.Texture2D sbar_intensity;
+
+    public UnityEngine.Texture2D sbar_strength;
+
+    public UnityEngine.Material mat_obv_tex;
+
+    public UnityEngine.Material mat_obv_shd;
+
+    public UnityEngine.Material mat_obv_lin;
+
+    public UnityEngine.Material mat_rev_tex;
+
+    public UnityEngine.Material mat_rev_shd;
+
+    public UnityEngine.Material mat_rev_lin;
+
+    public UnityEngine.Material mat_sid_tex;
+
+    public UnityEngine.Material mat_sid_shd;
+
+    public UnityEngine.Material mat_sid_lin;
+
+    public UnityEngine.GameObject popup;
+
+    public float far;
+
+    public float close;
+
+    public int mind;
+
+    public int maxd;
+
+    public int zoomstep;
+
+    public float pan;
+
+    public float TSpeed;
+
+    public float xSpeed;
+
+    public float ySpeed;
+
+    public float DSpeed;
+
+    public int xMinLimit;
+
+    public int xMaxLimit;
+
+    public int yMinLimit;
+
+    public int yMaxLimit;
+
+    public int centerz;
+
+    private float x;
+
+    private float y;
+
+    private float xdest;
+
+    private float ydest;
+
+    private float xdestinit;
+
+    private float ydestinit;
+
+    private float xl;
+
+    private float yl;
+
+    private UnityEngine.Vector3 orbitctr;
+
+    private UnityEngine.Vector3 destination;
+
+    private int orot;
+
+    private int xrot;
+
+    private int yrot;
+
+    private int zrot;
+
+    private bool rotateobject;
+
+    private float dd;
+
+    private float dddest;
+
+    private UnityEngine.Transform target;
+
+    private UnityEngine.Quaternion rotation;
+
+    private UnityEngine.Quaternion rotationl;
+
+    private string objside;
+
+    private bool lightreset;
+
+    private int terrainvisible;
+
+    private bool showhelp;
+
+    private bool showscan;
+
+    private bool showinfo;
+
+    private float ix;
+
+    private float iy;
+
+    private UnityEngine.Rect helprect;
+
+    private UnityEngine.Rect scanrect;
+
+    private UnityEngine.Rect texrect;
+
+    private UnityEngine.Rect shdrect;
+
+    private UnityEngine.Rect linrect;
+
+    private UnityEngine.Rect flashrect;
+
+    private UnityEngine.Rect ambientrect;
+
+    private UnityEngine.Rect sunrect;
+
+    private UnityEngine.Rect candlerect;
+
+    private UnityEngine.Rect resetrect;
+
+    private UnityEngine.Rect inforect;
+
+    private UnityEngine.Rect homerect;
+
+    private UnityEngine.Rect turnrect;
+
+    private string rendermode;
+
+    private UnityEngine.Rect sbarrect;
+
+    private UnityEngine.Rect intsbarrect;
+
+    private float intsliderval;
+
+    private float previntsliderval;
+
+    private UnityEngine.Rect strsbarrect;
+
+    private float strsliderval;
+
+    private float prevstrsliderval;
+
+    private float intSbarValue;
+
+    private float strSbarValue;
+
+    private float previntSbarValue;
+
+    private float prevstrSbarValue;
+
+    private bool toggle_tex;
+
+    private bool toggle_shd;
+
+    private bool toggle_lin;
+
+    private object bbox;
+
+    public static UnityEngine.Event current;
+
+    private bool homeOnRot;
+
+    private Translations6 translations;
+
+    private bool mousemotion;
+
+    private bool textshown;
+
+    private UnityScript.Lang.Array masks;
+    public UnityEngine.Texture2D testmask;
+    public valvatra6()
+    {
+        this.far = 150.0F;
+        this.close = 50.0F;
+        this.mind = 20;
+        this.maxd = 200;
+        this.zoomstep = 2;
+        this.pan = 1.0F;
+        this.TSpeed = 0.1F;
+        this.xSpeed = 250.0F;
+        this.ySpeed = 120.0F;
+        this.DSpeed = 0.1F;
+        this.xMinLimit = -90;
+        this.xMaxLimit = 90;
+        this.yMinLimit = -20;
+        this.yMaxLimit = 80;
+        this.centerz = -4;
+        this.xl = 20.0F;
+        this.yl = 20.0F;
+        this.rendermode = "color";
+        this.intSbarValue = 0.6F;
+        this.strSbarValue = 0.6F;
+        this.homeOnRot = true;
+        this.translations = new Translations6();
+        this.masks = new UnityScript.Lang.Array(26);
+    }
+
+    public virtual System.Collections.IEnumerator Start()
+    {
+        this.mat_obv_tex.SetTexture("_MainMask1", (UnityEngine.Texture)this.testmask);
+        this.mat_obv_shd.SetTexture("_MainMask1", (UnityEngine.Texture)this.testmask);
+        this.translations.tpresscnt = 0;
+        this.mousemotion = false;
+        this.translations.allshown = false;
+        UnityEngine.Vector3 angles = ((UnityEngine.Component)this).transform.eulerAngles;
+        this.x = angles.y;
+        this.y = angles.x;
+        this.xdest = this.x;
+        this.ydest = this.y;
+        this.xdestinit = this.x;
+        this.ydestinit = this.y;
+        this.target = this.target1;
+        this.orbitctr = this.target.position;
+        this.destination = ((UnityEngine.Component)this.target).renderer.bounds.center;
+        this.rotation = UnityEngine.Quaternion.Euler(this.y, this.x, 0.0F);
+        this.rotationl = UnityEngine.Quaternion.Euler(this.yl, this.xl, 0.0F);
+        this.dddest = this.far;
+        this.dd = this.dddest;
+        this.camera1.cullingMask = this.camera1.cullingMask & -513;
+        this.camera1.backgroundColor = new UnityEngine.Color(0.0F, 0.0F, 0.0F);
+        UnityEngine.RenderSettings.ambientLight = new UnityEngine.Color(0.1F, 0.1F, 0.1F);
+        this.cameralight.intensity = 0.6F;
+        ((UnityEngine.Component)this.cameralight).transform.rotation = ((UnityEngine.Component)this).transform.rotation * this.rotationl;
+        this.lightreset = false;
+        this.orot = 0;
+        this.objside = "obverse";
+        this.rotateobject = false;
+        this.xrot = 0;
+        this.yrot = 0;
+        this.zrot = 0;
+        int strn = 0;
+        System.Collections.IEnumerator b = default(System.Collections.IEnumerator);
+        b = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(this.translations.strlist);
+        while (b.MoveNext())
+        {
+            object str = (object)b.Current;
+            object url = (object)System.String.Concat("file://k:/Galbetra/BM/translation/bw/mask_", str, ".jpg");
+            UnityScript.Lang.UnityRuntimeServices.Update(b, str);
+            UnityEngine.MonoBehaviour.print((object)System.String.Concat("describeTranslation : ", url));
+            UnityEngine.WWW www = new UnityEngine.WWW((string)url);
+            yield return www;
+            this.masks[strn] = www.texture;
+            this.testmask = www.texture;
+            strn = strn + 1;
+        }
+
+        this.translations.labels[9] = "... ruined cities ...";
+        this.translations.labels[8] = "... whom Marduk watches ...";
+        this.translations.labels[7] = "... the ruined gods who ... in the midst of the sea";
+        this.translations.labels[6] = "... serpent, great dragon, between Anzu, scorpion-man";
+        this.translations.labels[5] = "... mountain-goat, gazelle, zebu, leopard, bison";
+        this.translations.labels[4] = "... lion, wolf, stag and hyena";
+        this.translations.labels[3] = "... ape, ibex, ostrich, cat, chameleon";
+        this.translations.labels[2] = "... the animal which Marduk created upon the rolling sea";
+        this.translations.labels[1] = "... Ut-Napishtim, Sargon and Nur-Dagan king of";
+        this.translations.labels[0] = "... their interior on-one knows.";
+        this.translations.label2 = System.String.Empty;
+        this.translations.nl = -1;
+    }
+
+    public virtual void toggleTerrain()
+    {
+        bool f = true;
+        if (UnityEngine.Input.GetKeyDown("t") == f)
+        {
+            int b = 256;
+            if (this.terrainvisible == 1)
+            {
+                this.terrainvisible = 0;
+                UnityEngine.MonoBehaviour.print((object)"toggle terrain off");
+                this.camera1.cullingMask = this.camera1.cullingMask & ~b;
+                this.camera1.backgroundColor = new UnityEngine.Color(0.08627451F, 0.047058824F, 0.019607844F);
+            }
+            else if (this.terrainvisible == 0)
+            {
+                this.terrainvisible = 1;
+                UnityEngine.MonoBehaviour.print((object)"toggle terrain on");
+                this.camera1.cullingMask = this.camera1.cullingMask | b;
+                this.camera1.backgroundColor = new UnityEngine.Color(0.3529412F, 0.19607843F, 0.078431375F);
+            }
+        }
+
+    }
+
+    public virtual void tooltip(string tip, string label, UnityEngine.Rect rect, string dir)
+    {
+        int b = 5;
+        if (UnityEngine.GUI.tooltip == tip)
+        {
+            UnityEngine.Vector2 dtem = UnityEngine.GUI.skin.label.CalcSize(new UnityEngine.GUIContent(label));
+            UnityEngine.GUI.skin.font = this.font1;
+            dtem.x = dtem.x + 10;
+            dtem.y = (float)(dtem.y + 5);
+            float x = ((float)(rect.x + rect.width / 2));
+            float y = ((float)(rect.y + rect.height / 2));
+            if (dir == "right") UnityEngine.GUI.Box(new UnityEngine.Rect(rect.xMax + b, y - dtem.y / 2, dtem.x, dtem.y), label);
+            if (dir == "up") UnityEngine.GUI.Box(new UnityEngine.Rect(x - dtem.x / 2, rect.yMin - b - dtem.y, dtem.x, dtem.y), label);
+            if (dir == "down") UnityEngine.GUI.Box(new UnityEngine.Rect(x - dtem.x / 2, rect.yMax + b, dtem.x, dtem.y), label);
+        }
+    }
+
+    public virtual void imagetip(bool show, UnityEngine.Texture2D img, int corr)
+    {
+        bool t = true;
+        if (show == t)
+        {
+            int x = ((UnityEngine.Texture)img).width;
+            int y = ((UnityEngine.Texture)img).height - corr;
+            if (x < UnityEngine.Screen.width / 2)
+            {
+                y = y * UnityEngine.Screen.width / (2 * x);
+                x = UnityEngine.Screen.width / 2;
+            }
+
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)(UnityEngine.Screen.width / 2 - x / 2), (float)(UnityEngine.Screen.height / 2 - y / 2), (float)x, (float)y), (UnityEngine.Texture)img);
+        }
+
+    }
+
+    public virtual void updateLight()
+    {
+        UnityEngine.MonoBehaviour.print((object)"update light");
+        float I = this.strSbarValue;
+        float l = this.intSbarValue;
+        if (this.rendermode != "line")
+        {
+            float D = default(float);
+            float A = default(float);
+            if (I > 0.5F)
+            {
+                D = (float)l;
+                A = (float)((1 - I) * D / I);
+            }
+            else
+            {
+                A = (float)l;
+                D = (float)(I * A / (1 - I));
+            }
+
+            UnityEngine.MonoBehaviour.print((object)("I = " + l + "  S = " + I + "  A = " + A + "  D = " + D));
+            UnityEngine.RenderSettings.ambientLight = new UnityEngine.Color(A, A, A);
+            this.cameralight.intensity = D;
+        }
+        else
+        {
+            float A = l;
+            float D = 0.1F;
+            UnityEngine.RenderSettings.ambientLight = new UnityEngine.Color(A, A, A);
+            this.cameralight.intensity = D;
+            this.mat_obv_lin.SetFloat("_b", 2 * I);
+            this.mat_rev_lin.SetFloat("_b", 2 * I);
+            UnityEngine.MonoBehaviour.print((object)("I = " + l + "  S = " + I + "  A = " + A + "  D = " + D));
+        }
+
+    }
+
+    public virtual void ongui_describeArea()
+    {
+        if (System.Convert.ToInt32(this.translations.tpresscnt) > 0 && this.mousemotion == false && System.Object.Equals(this.translations.allshown, false))
+            this.translations.translate = "all";
+        else if (System.Convert.ToInt32(this.translations.tpresscnt) == 0)
+        {
+            this.translations.translate = "none";
+            this.translations.allshown = false;
+        }
+        else if (this.mousemotion == true)
+            this.translations.allshown = true;
+
+        int nl;
+        if (this.translations.prevtranslate != this.translations.translate)
+        {
+            int ts = 0;
+            System.Collections.IEnumerator b = default(System.Collections.IEnumerator);
+            b = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(this.translations.strlist);
+            while (b.MoveNext())
+            {
+                var str = (object)b.Current;
+                if (System.Object.Equals(str, this.translations.translate))
+                {
+                    break;
+                }
+
+                ts = ts + 1;
+            }
+
+            var label = "xxx";
+            nl = -1;
+            var switch1 = this.translations.translate;
+            if (switch1 == "all")
+            {
+                label = "Move over the highlighted areas\n to get the corresponding explanation";
+            }
+            else if (switch1 == "none")
+            {
+                label = "none";
+            }
+            else if (switch1 == "layer9")
+            {
+                object o = this.translations.labels[9];
+                if (!(o is string)) o = System.Convert.ChangeType(o, typeof(string));
+                label = (string)o;
+                nl = (int)9;
+            }
+            else if (switch1 == "layer8")
+            {
+                object o2 = this.translations.labels[8];
+                if (!(o2 is string)) o2 = System.Convert.ChangeType(o2, typeof(string));
+                label = (string)o2;
+                nl = (int)8;
+            }
+            else if (switch1 == "layer7")
+            {
+                object o3 = this.translations.labels[7];
+                if (!(o3 is string)) o3 = System.Convert.ChangeType(o3, typeof(string));
+                label = (string)o3;
+                nl = (int)7;
+            }
+            else if (switch1 == "layer6")
+            {
+                object o4 = this.translations.labels[6];
+                if (!(o4 is string)) o4 = System.Convert.ChangeType(o4, typeof(string));
+                label = (string)o4;
+                nl = (int)6;
+            }
+            else if (switch1 == "layer5")
+            {
+                object o5 = this.translations.labels[5];
+                if (!(o5 is string)) o5 = System.Convert.ChangeType(o5, typeof(string));
+                label = (string)o5;
+                nl = (int)5;
+            }
+            else if (switch1 == "layer4")
+            {
+                object o6 = this.translations.labels[4];
+                if (!(o6 is string)) o6 = System.Convert.ChangeType(o6, typeof(string));
+                label = (string)o6;
+                nl = (int)4;
+            }
+            else if (switch1 == "layer3")
+            {
+                object o7 = this.translations.labels[3];
+                if (!(o7 is string)) o7 = System.Convert.ChangeType(o7, typeof(string));
+                label = (string)o7;
+                nl = (int)3;
+            }
+            else if (switch1 == "layer2")
+            {
+                object o8 = this.translations.labels[2];
+                if (!(o8 is string)) o8 = System.Convert.ChangeType(o8, typeof(string));
+                label = (string)o8;
+                nl = (int)2;
+            }
+            else if (switch1 == "layer1")
+            {
+                object o9 = this.translations.labels[1];
+                if (!(o9 is string)) o9 = System.Convert.ChangeType(o9, typeof(string));
+                label = (string)o9;
+                nl = (int)1;
+            }
+            else if (switch1 == "layer0")
+            {
+                object o10 = this.translations.labels[0];
+                if (!(o10 is string)) o10 = System.Convert.ChangeType(o10, typeof(string));
+                label = (string)o10;
+                nl = (int)0;
+            }
+            else if (switch1 == "landofnosun")
+            {
+                label = "\"The land of no sun\" \n   (The North)";
+            }
+            else if (switch1 == "saltybittersea")
+            {
+                label = "The salty-bitter Sea";
+            }
+            else if (switch1 == "riversTigresEuphrates")
+            {
+                label = "The River(s) Tigris\n (and Euphrates)";
+            }
+            else if (switch1 == "southmesopmarches")
+            {
+                label = "The South-Mesopotamian\n    Marches";
+            }
+            else if (switch1 == "outflowrivers")
+            {
+                label = "The outflow of the rivers(s)";
+            }
+            else if (switch1 == "anatolianmountains")
+            {
+                label = "The Anatolian mountains";
+            }
+            else if (switch1 == "cityBabylon")
+            {
+                label = "The city of Babylon";
+            }
+            else if (switch1 == "citySusa")
+            {
+                label = "The city of Susa";
+            }
+            else if (switch1 == "cityDer")
+            {
+                label = "The city of Der";
+            }
+            else if (switch1 == "cityregionAssur")
+            {
+                label = "The city and region\n  of Assur";
+            }
+            else if (switch1 == "regionUrartu")
+            {
+                label = "The region of Urartu";
+            }
+            else if (switch1 == "regionBitYakin")
+            {
+                label = "The region of the Bit-Yakin";
+            }
+            else if (switch1 == "regionHabban")
+            {
+                label = "The region of the Habban";
+            }
+            else if (switch1 == "westernRegion")
+            {
+                label = "      The Western region\n Home of Gods, Demons,\nHeroes, Animals, Monsters";
+            }
+            else if (switch1 == "easternRegion")
+            {
+                label = "      The Eastern region\n Home of Gods, Demons,\nHeroes, Animals, Monsters";
+            }
+            else if (switch1 == "regionGreatWall")
+            {
+                label = "The region of the Great Wall";
+            }
+
+            this.translations.label = label;
+            this.translations.nl = nl;
+            object o11 = this.masks[ts];
+            if (!(o11 is UnityEngine.Texture)) o11 = System.Convert.ChangeType(o11, typeof(UnityEngine.Texture));
+            this.mat_obv_tex.SetTexture("_MainMask1", (UnityEngine.Texture)o11);
+            object o12 = this.masks[ts];
+            if (!(o12 is UnityEngine.Texture)) o12 = System.Convert.ChangeType(o12, typeof(UnityEngine.Texture));
+            this.mat_obv_shd.SetTexture("_MainMask1", (UnityEngine.Texture)o12);
+            object o13 = this.masks[ts];
+            if (!(o13 is UnityEngine.Texture)) o13 = System.Convert.ChangeType(o13, typeof(UnityEngine.Texture));
+            this.mat_obv_lin.SetTexture("_MainMask1", (UnityEngine.Texture)o13);
+            this.translations.dim = UnityEngine.GUI.skin.label.CalcSize(new UnityEngine.GUIContent(this.translations.label));
+            UnityEngine.GUI.skin.label.alignment = UnityEngine.TextAnchor.MiddleLeft;
+            UnityEngine.GUI.skin.font = this.font1;
+            this.translations.dim.x = this.translations.dim.x + 10;
+            this.translations.cx = (float)(this.translations.screenpt.x - this.translations.dim.x / 2);
+            this.translations.cy = (float)(UnityEngine.Screen.height - this.translations.screenpt.y - this.translations.dim.y - 20);
+            this.translations.label2 = System.String.Empty;
+            if (nl != -1)
+            {
+                int j = 9;
+                for (; j >= 0; j = j - 1)
+                {
+                    Translations6 l13 = this.translations;
+                    object res13 = System.String.Concat(this.translations.label2, this.translations.labels[j]);
+                    if (!(res13 is string)) res13 = System.Convert.ChangeType(res13, typeof(string));
+                    l13.label2 = (string)res13;
+                    if (j != 0)
+                        this.translations.label2 = System.String.Concat(this.translations.label2, "\n");
+                }
+
+                UnityEngine.MonoBehaviour.print((object)this.translations.label2);
+                this.translations.dim2 = UnityEngine.GUI.skin.label.CalcSize(new UnityEngine.GUIContent(this.translations.label2));
+                if (this.translations.label2 == System.String.Empty) this.translations.dim2.y = 0;
+                float h = this.translations.dim2.y;
+                float tdimx = this.translations.dim2.x;
+                UnityEngine.MonoBehaviour.print((object)(" totdimx = " + tdimx + " / " + h));
+                this.translations.cx2 = (float)(UnityEngine.Screen.width / 2 - tdimx / 2);
+                this.translations.cy2 = (float)(UnityEngine.Screen.height - 75 - h);
+            }
+        }
+
+        if (this.translations.label2 != System.String.Empty)
+        {
+            nl = this.translations.nl;
+            UnityEngine.GUI.Box(new UnityEngine.Rect(this.translations.cx2, this.translations.cy2 + this.translations.dim2.y * (9 - nl) / 10, this.translations.dim2.x, this.translations.dim2.y / 10), "");
+            UnityEngine.GUI.Label(new UnityEngine.Rect(this.translations.cx2, this.translations.cy2, this.translations.dim2.x, this.translations.dim2.y), this.translations.label2);
+            if (nl != 9)
+                UnityEngine.GUI.Box(new UnityEngine.Rect(this.translations.cx2, this.translations.cy2, this.translations.dim2.x, this.translations.dim2.y * (9 - nl) / 10), "");
+            if (nl != 0)
+                UnityEngine.GUI.Box(new UnityEngine.Rect(this.translations.cx2, this.translations.cy2 + this.translations.dim2.y * (10 - nl) / 10, this.translations.dim2.x, this.translations.dim2.y * nl / 10), "");
+        }
+        else if (this.translations.label != "none")
+            UnityEngine.GUI.Box(new UnityEngine.Rect(this.translations.cx, this.translations.cy, this.translations.dim.x, this.translations.dim.y), this.translations.label);
+        this.translations.prevtranslate = this.translations.translate;
+    }
+
+    public virtual void OnGUI()
+    {
+        bool t = true;
+        UnityEngine.GUI.skin = this.customSkin;
+        UnityEngine.GUI.skin.label.font = this.font1;
+
+        this.ix = 10;
+        this.iy = (float)(UnityEngine.Screen.height - 75);
+        int w = 64;
+        this.homerect = new UnityEngine.Rect(this.ix, this.iy, (float)w, (float)w);
+        if (UnityEngine.GUI.Button((UnityEngine.Rect)this.homerect, new UnityEngine.GUIContent(this.icon_home, "home")))
+            this.goHome();
+        this.ix = (float)(this.ix + 70);
+        this.turnrect = new UnityEngine.Rect(this.ix, this.iy, (float)w, (float)w);
+        if (UnityEngine.GUI.Button((UnityEngine.Rect)this.turnrect, new UnityEngine.GUIContent(this.icon_turn, "turn")))
+            if (this.objside == "obverse")
+            {
+                this.objside = "reverse";
+                this.xrot = -180;
+                this.yrot = 18;
+                this.zrot = 18;
+            }
+            else
+            {
+                this.objside = "obverse";
+                this.xrot = 0;
+                this.yrot = 0;
+                this.zrot = 0;
+            }
+
+        this.ix = (float)(this.ix + 70);
+        this.resetrect = new UnityEngine.Rect(this.ix, this.iy, (float)w, (float)w);
+        if (UnityEngine.GUI.Button((UnityEngine.Rect)this.resetrect, new UnityEngine.GUIContent(this.icon_reset, "reset")))
+        {
+            this.xl = this.yl = 0;
+            this.rotationl = UnityEngine.Quaternion.Euler(0, 0, 0);
+            ((UnityEngine.Component)this.cameralight).transform.rotation = ((UnityEngine.Component)this).transform.rotation * this.rotationl;
+            this.lightreset = true;
+        }
+
+        this.ix = (float)(UnityEngine.Screen.width - 75);
+        this.iy = (float)(UnityEngine.Screen.height - 75);
+        this.scanrect = new UnityEngine.Rect(this.ix, this.iy, (float)w, (float)w);
+        UnityEngine.GUI.Button((UnityEngine.Rect)this.scanrect, new UnityEngine.GUIContent(this.icon_scan, "scan"));
+        if (UnityEngine.GUI.tooltip == "scan")
+        {
+            UnityEngine.MonoBehaviour.print((object)"you clicked the logo");
+            this.showscan = true;
+        }
+        else this.showscan = false;
+        this.ix = (float)(this.ix - 70);
+        this.helprect = new UnityEngine.Rect(this.ix, this.iy, (float)w, (float)w);
+        UnityEngine.GUI.Button((UnityEngine.Rect)this.helprect, new UnityEngine.GUIContent(this.icon_ques, "help"));
+        if (UnityEngine.GUI.tooltip == "help")
+        {
+            UnityEngine.MonoBehaviour.print((object)"you clicked the question mark");
+            this.showhelp = true;
+        }
+        else this.showhelp = false;
+        this.ix = (float)(this.ix - 70);
+        this.inforect = new UnityEngine.Rect(this.ix, this.iy, (float)w, (float)w);
+        UnityEngine.GUI.Button((UnityEngine.Rect)this.inforect, new UnityEngine.GUIContent(this.icon_info, "info"));
+        if (UnityEngine.GUI.tooltip == "info")
+        {
+            UnityEngine.MonoBehaviour.print((object)"you clicked the info mark");
+            this.showinfo = true;
+        }
+        else this.showinfo = false;
+        this.ix = 10;
+        this.iy = 40;
+        w = 64;
+        this.texrect = new UnityEngine.Rect(this.ix, this.iy, (float)w, (float)w);
+        if (UnityEngine.GUI.Button((UnityEngine.Rect)this.texrect, new UnityEngine.GUIContent(this.icon_tex, "tex")))
+        {
+            this.obverse.renderer.material = this.mat_obv_tex;
+            this.reverse.renderer.material = this.mat_rev_tex;
+            this.side.renderer.material = this.mat_sid_tex;
+            this.rendermode = "color";
+            this.updateLight();
+        }
+
+        this.iy = (float)(this.iy + w + 26);
+        this.shdrect = new UnityEngine.Rect(this.ix, this.iy, (float)w, (float)w);
+        if (UnityEngine.GUI.Button((UnityEngine.Rect)this.shdrect, new UnityEngine.GUIContent(this.icon_shd, "shd")))
+        {
+            this.obverse.renderer.material = this.mat_obv_shd;
+            this.reverse.renderer.material = this.mat_rev_shd;
+            this.side.renderer.material = this.mat_sid_shd;
+            this.rendermode = "shade";
+            this.updateLight();
+        }
+
+        this.iy = (float)(this.iy + w + 26);
+        this.linrect = new UnityEngine.Rect(this.ix, this.iy, (float)w, (float)w);
+        if (UnityEngine.GUI.Button((UnityEngine.Rect)this.linrect, new UnityEngine.GUIContent(this.icon_lin, "lin")))
+        {
+            this.obverse.renderer.material = this.mat_obv_lin;
+            this.reverse.renderer.material = this.mat_rev_lin;
+            this.side.renderer.material = this.mat_sid_lin;
+            this.rendermode = "line";
+            this.updateLight();
+        }
+
+        float delta = 0.05F;
+        this.ix = (float)(UnityEngine.Screen.width - w - 10);
+        this.iy = 40;
+        this.flashrect = new UnityEngine.Rect(this.ix, this.iy, (float)w, (float)w);
+        if (UnityEngine.GUI.Button((UnityEngine.Rect)this.flashrect, new UnityEngine.GUIContent(this.icon_flash, "flash")))
+            this.strSbarValue += delta;
+        this.ix -= 60;
+        this.sunrect = new UnityEngine.Rect(this.ix, this.iy, (float)w, (float)w);
+        if (UnityEngine.GUI.Button((UnityEngine.Rect)this.sunrect, new UnityEngine.GUIContent(this.icon_sun, "sun")))
+            this.intSbarValue += delta;
+        this.ix = (float)(UnityEngine.Screen.width - w - 10 + w / 4);
+        this.iy = (float)(this.iy + 70);
+        this.strsbarrect = new UnityEngine.Rect(this.ix, this.iy, (float)(w / 2), (float)(w * 2));
+        this.strSbarValue = UnityEngine.GUI.VerticalScrollbar((UnityEngine.Rect)this.strsbarrect, this.strSbarValue, 0.05F, 1.0F, 0.1F);
+        this.ix -= 60;
+        this.intsbarrect = new UnityEngine.Rect(this.ix, this.iy, (float)(w / 2), (float)(w * 2));
+        this.intSbarValue = UnityEngine.GUI.VerticalScrollbar((UnityEngine.Rect)this.intsbarrect, this.intSbarValue, 0.05F, 1.0F, 0.1F);
+        this.sbarrect = new UnityEngine.Rect((float)(UnityEngine.Screen.width - 2 * w - 20), (float)(this.iy - 20), (float)(2 * w + 20), (float)(2 * w + 40));
+        this.ix = (float)(UnityEngine.Screen.width - w - 10);
+        this.iy = (float)(this.iy + (w * 2 + 4));
+        this.ambientrect = new UnityEngine.Rect(this.ix, this.iy, (float)w, (float)w);
+        if (UnityEngine.GUI.Button((UnityEngine.Rect)this.ambientrect, new UnityEngine.GUIContent(this.icon_ambient, "ambient")))
+            this.strSbarValue -= delta;
+        this.ix -= 60;
+        this.candlerect = new UnityEngine.Rect(this.ix, this.iy, (float)w, (float)w);
+        if (UnityEngine.GUI.Button((UnityEngine.Rect)this.candlerect, new UnityEngine.GUIContent(this.icon_candle, "candle")))
+            this.intSbarValue -= delta;
+        this.tooltip("tex", "color\nmode", this.texrect, "right");
+        this.tooltip("shd", "shaded\nmode", this.shdrect, "right");
+        this.tooltip("lin", "line\ndrawing", this.linrect, "right");
+        this.tooltip("flash", "hard", this.flashrect, "up");
+        this.tooltip("ambient", "soft", this.ambientrect, "down");
+        this.tooltip("candle", "faint", this.candlerect, "down");
+        this.tooltip("sun", "bright", this.sunrect, "up");
+        this.tooltip("home", "home\nposition", this.homerect, "up");
+        this.tooltip("turn", "turn\nmodel", this.turnrect, "up");
+        this.tooltip("reset", "reset\nlight", this.resetrect, "up");
+        this.imagetip(this.showhelp, this.help, -50);
+        this.imagetip(this.showinfo, this.info, -50);
+        this.imagetip(this.showscan, this.scan, -50);
+        if (this.textshown == t)
+        {
+            UnityEngine.GUI.skin.label.font = this.font1;
+            this.ongui_describeArea();
+        }
+
+    }
+
+    public virtual void OnMouseOver()
+    {
+        UnityEngine.MonoBehaviour.print((object)"onmouseover");
+    }
+
+    public virtual void goHome()
+    {
+        bool b = true;
+        this.dddest = this.close;
+        this.destination = ((UnityEngine.Component)this.target).renderer.bounds.center;
+        if (this.homeOnRot == b)
+        {
+            this.xdest = this.xdestinit;
+            this.ydest = this.ydestinit;
+            UnityEngine.MonoBehaviour.print((object)System.String.Concat(System.String.Concat("goHome rotation = ", this.rotation), "\n"));
+        }
+    }
+
+    public virtual void updateRot(float amt)
+    {
+        if (!this.homeOnRot) return;
+        if (this.xdest != this.x && this.ydest != this.y)
+            if (UnityEngine.Mathf.Abs(this.xdest - this.x) < amt)
+            {
+                this.x = (float)this.xdest;
+                this.y = (float)this.ydest;
+                this.rotation = UnityEngine.Quaternion.Euler(this.y, this.x, 0);
+            }
+            else
+            {
+                UnityEngine.MonoBehaviour.print((object)System.String.Concat("updateRot f = ", amt));
+                this.x = (float)(this.x + (this.xdest - this.x) * amt);
+                this.y = (float)(this.y + (this.ydest - this.y) * amt);
+                this.rotation = UnityEngine.Quaternion.Euler(this.y, this.x, 0);
+                UnityEngine.MonoBehaviour.print((object)System.String.Concat(System.String.Concat(System.String.Concat(System.String.Concat(System.String.Concat(System.String.Concat("updateRot dest rotation = ", this.rotation), " x = "), this.x), " y = "), this.y), "\n"));
+            }
+
+    }
+
+    public virtual void Update()
+    {
+        bool t = true;
+        this.rotateobject = true;
+        if (this.orot > this.xrot)
+            this.orot = this.orot - 9;
+        else if (this.orot < this.xrot)
+            this.orot = this.orot + 9;
+        else this.rotateobject = false;
+
+        if (this.rotateobject == t)
+        {
+            UnityEngine.Quaternion rob = UnityEngine.Quaternion.Euler(this.orot, this.orot / 20, this.orot / 20);
+            UnityEngine.Vector3 centerobject = ((UnityEngine.Component)this.target).renderer.bounds.center;
+            this.objtransform.rotation = rob;
+            this.objtransform.position = -(rob * centerobject - centerobject);
+        }
+
+        UnityEngine.Vector3 dirdist = this.destination - this.orbitctr;
+        float absdist = dirdist.magnitude;
+        float ftotal = this.TSpeed;
+        ftotal = absdist / 20;
+        UnityEngine.Vector3 stepm = dirdist.normalized * ftotal;
+        if (absdist < ftotal || absdist == 0 || stepm.magnitude == 0)
+        {
+            this.orbitctr = this.destination;
+            float dstep = 0.02F;
+            if (UnityEngine.Mathf.Abs(this.dddest - this.dd) < dstep * this.zoomstep) this.dd = this.dddest;
+            else this.dd = this.dd + dstep * this.zoomstep * (this.dddest - this.dd);
+            this.updateRot(0.05F);
+        }
+        else
+        {
+            this.orbitctr = this.orbitctr + stepm;
+            float perc = stepm.magnitude / dirdist.magnitude;
+            this.dd = (float)(this.dd + (this.dddest - this.dd) * perc);
+            this.updateRot(perc);
+        }
+
+        bool rightbutton = false;
+        if (UnityEngine.Input.GetKey("l") == t)
+            rightbutton = true;
+        bool tpressed = false;
+        if (UnityEngine.Input.GetKey("t") == t)
+        {
+            tpressed = true;
+            this.translations.tpresscnt = System.Convert.ToInt32(this.translations.tpresscnt) + 1;
+        }
+        else
+            this.translations.tpresscnt = 0;
+        bool mbinsbar = false;
+        UnityEngine.Vector3 ma = UnityEngine.Input.mousePosition;
+        ma.y = (float)(UnityEngine.Screen.height - ma.y);
+        if (this.sbarrect.Contains(ma))
+            mbinsbar = true;
+        float mx = UnityEngine.Input.GetAxis("Mouse X");
+        float my = UnityEngine.Input.GetAxis("Mouse Y");
+        if (mx == 0 && my == 0) this.mousemotion = false;
+        else this.mousemotion = true;
+        if (UnityEngine.Input.GetMouseButton(0) == t && mbinsbar == false)
+            if (rightbutton == t)
+            {
+                if (mx != 0 || my != 0)
+                {
+                    UnityEngine.MonoBehaviour.print((object)System.String.Concat(System.String.Concat(System.String.Concat("mousexy ", mx), "/"), my));
+                    if (this.lightreset == t)
+                    {
+                        UnityEngine.MonoBehaviour.print((object)"lightreset");
+                        this.lightreset = false;
+                    }
+                    else
+                    {
+                        UnityEngine.MonoBehaviour.print((object)"move light");
+                        this.xl -= mx * this.xSpeed * 0.05F;
+                        this.yl += my * this.ySpeed * 0.05F;
+                        this.rotationl = UnityEngine.Quaternion.Euler(this.yl, this.xl, 0);
+                    }
+                }
+            }
+            else if (tpressed == false)
+            {
+                this.x += UnityEngine.Input.GetAxis("Mouse X") * this.xSpeed * 0.02F;
+                this.y -= UnityEngine.Input.GetAxis("Mouse Y") * this.ySpeed * 0.02F;
+                this.x = ClampAngle(this.x, this.xMinLimit, this.xMaxLimit);
+                this.y = ClampAngle(this.y, this.yMinLimit, this.yMaxLimit);
+                this.xdest = (float)this.x;
+                this.ydest = (float)this.y;
+                this.rotation = UnityEngine.Quaternion.Euler(this.y, this.x, 0);
+                UnityEngine.MonoBehaviour.print((object)System.String.Concat(System.String.Concat(System.String.Concat(System.String.Concat(System.String.Concat(System.String.Concat("rotation = ", this.rotation), " x = "), this.x), " y = "), this.y), "\n"));
+                UnityEngine.MonoBehaviour.print((object)System.String.Concat(System.String.Concat(System.String.Concat("orbitctr = ", this.orbitctr), "  destination = "), this.destination));
+            }
+
+        UnityEngine.Vector3 pos = this.rotation * new UnityEngine.Vector3(0, 0, -this.dd) + this.orbitctr;
+        float mh = this.minh;
+        if (this.terrainvisible == 1)
+        {
+            float y = this.terrain1.SampleHeight(pos);
+            if (y + 1 > mh)
+                mh = (float)(y + 1);
+        }
+        if (pos.y < mh)
+            pos.y = (float)mh;
+        ((UnityEngine.Component)this).transform.rotation = this.rotation;
+        ((UnityEngine.Component)this).transform.position = pos;
+        if (UnityEngine.Input.GetKey("r") == t)
+        {
+            UnityEngine.MonoBehaviour.print((object)"reset light");
+            this.xl = 0;
+            this.yl = 0;
+            this.rotationl = UnityEngine.Quaternion.Euler(this.yl, this.xl, 0);
+        }
+
+        ((UnityEngine.Component)this.cameralight).transform.rotation = this.rotation * this.rotationl;
+        if (UnityEngine.Input.GetAxis("Mouse ScrollWheel") > 0 || UnityEngine.Input.GetKey("q") == t)
+            this.dddest = this.dddest + this.zoomstep;
+        else if (UnityEngine.Input.GetAxis("Mouse ScrollWheel") < 0 || UnityEngine.Input.GetKey("e") == t)
+            this.dddest = this.dddest - this.zoomstep;
+        this.dddest = UnityEngine.Mathf.Clamp((int)this.dddest, this.mind, this.maxd);
+        if (tpressed == t)
+        {
+            UnityEngine.Ray ray = UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition);
+            UnityEngine.RaycastHit rhit = default(UnityEngine.RaycastHit);
+            if (UnityEngine.Physics.Raycast(ray, out rhit))
+            {
+                System.Collections.IEnumerator b = default(System.Collections.IEnumerator);
+                b = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(this.translations.strlist);
+                while (b.MoveNext())
+                {
+                    var str = (object)b.Current;
+                    object res9 = str;
+                    if (!(str is string)) res9 = System.Convert.ChangeType(res9, typeof(string));
+                    if (rhit.transform == this.hitareas.Find((string)res9))
+                    {
+                        UnityEngine.Vector3 a = this.camera1.WorldToScreenPoint(((UnityEngine.Component)rhit.transform).renderer.bounds.max);
+                        UnityEngine.Vector3 at = this.camera1.WorldToScreenPoint(((UnityEngine.Component)rhit.transform).renderer.bounds.center);
+                        this.translations.screenpt.x = ((float)at.x);
+                        this.translations.screenpt.y = ((float)a.y);
+                        Translations6 l14 = this.translations;
+                        object res14 = str;
+                        if (!(str is string)) res14 = System.Convert.ChangeType(res14, typeof(string));
+                        l14.translate = (string)res14;
+                        UnityScript.Lang.UnityRuntimeServices.Update(b, str);
+                        this.textshown = true;
+                    }
+                }
+            }
+        }
+        else this.translations.translate = "none";
+        if (this.textshown && UnityEngine.Input.GetMouseButtonUp(0))
+            this.textshown = false;
+        if (UnityEngine.Input.GetKeyDown("home") == t)
+        {
+            UnityEngine.MonoBehaviour.print((object)"hit home");
+            this.goHome();
+        }
+
+        float mp = this.pan * this.dd;
+        if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.DownArrow) == t || UnityEngine.Input.GetKey("s") == t)
+        {
+            UnityEngine.MonoBehaviour.print((object)"press down");
+            this.destination = this.destination + new UnityEngine.Vector3(0, mp, 0);
+        }
+
+        if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.UpArrow) == t || UnityEngine.Input.GetKey("w") == t)
+        {
+            UnityEngine.MonoBehaviour.print((object)"press up");
+            this.destination = this.destination - new UnityEngine.Vector3(0, mp, 0);
+        }
+
+        UnityEngine.Vector3 dright = this.rotation * new UnityEngine.Vector3(1, 0, 0);
+        if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.LeftArrow) == t || UnityEngine.Input.GetKey("a") == t)
+        {
+            UnityEngine.MonoBehaviour.print((object)"press left");
+            this.destination = this.destination + mp * dright;
+        }
+
+        if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.RightArrow) == t || UnityEngine.Input.GetKey("d") == t)
+        {
+            UnityEngine.MonoBehaviour.print((object)"press right");
+            this.destination = this.destination - mp * dright;
+        }
+
+        if (this.intSbarValue != this.previntSbarValue || this.strSbarValue != this.prevstrSbarValue)
+            this.updateLight();
+        this.previntSbarValue = this.intSbarValue;
+        this.prevstrSbarValue = this.strSbarValue;
+    }
+
+    public static float ClampAngle(float angle, float min, float max)
+    {
+        if (angle < -360)
+            angle = angle + 360;
+        if (angle > 360)
+            angle = angle - 360;
+        return (float)UnityEngine.Mathf.Clamp((float)angle, (float)min, (float)max);
+    }
+}
