@@ -14,6 +14,7 @@ public class Host
     public readonly MonoBehaviour controller;
     private readonly Dictionary<string, GameObject> scene = new Dictionary<string, GameObject>();
     private readonly List<Material> materials = new List<Material>();
+    private static readonly string[] Faces = { "ob", "re", "ri", "le", "lo", "up" };
 
     public static void Main(string[] args)
     {
@@ -45,6 +46,17 @@ public class Host
         Add("terrain1", null, new Vector3(0, 0, 0), null, false).AddComponent<Terrain>().height = 30;
 
         controller = (MonoBehaviour)camera.AddComponent(typeof(Translations6).Assembly.GetType(args[0], true));
+        if (controller is valvatra)
+        {
+            // The view cube: its six faces, the shapes that sixsided fades between.
+            Add("viewcube", null, new Vector3(0, -200, 0), null, false);
+            foreach (string face in Faces) Add("shape_" + face, null, new Vector3(0, -200, 0), new Vector3(1, 1, 1), false);
+            sixsided faces = (sixsided)camera.AddComponent(typeof(sixsided));
+            Wire(faces);
+            foreach (string face in Faces)
+                scene["shape_" + face].renderer.material = (Material)typeof(sixsided).GetField("mat_" + face + "_tex").GetValue(faces);
+            camera.AddComponent(typeof(bmtranslations));
+        }
         foreach (string setting in args.Skip(1))
         {
             string[] pair = setting.Split('=', 2);
@@ -79,7 +91,8 @@ public class Host
                 if (type == typeof(GameObject)) field.SetValue(component, gameObject);
                 else if (typeof(Component).IsAssignableFrom(type)) field.SetValue(component, gameObject.transform.GetComponent(type));
             }
-            else if (type == typeof(Material) || type == typeof(Texture2D) || type == typeof(Font) || type == typeof(GUISkin))
+            else if (type == typeof(Material) || type == typeof(Texture2D) || type == typeof(Font) || type == typeof(GUISkin)
+                || type == typeof(RenderTexture))
             {
                 Object placeholder = type == typeof(Texture2D) ? new Texture2D(64, 64) : (Object)Activator.CreateInstance(type);
                 placeholder.name = field.Name;
@@ -153,7 +166,7 @@ public class Host
 
     private static void MouseAt(float x, float y) => Input.mousePosition = new Vector3(x, Screen.height - y, 0);
 
-    private static string Format(params float[] values) => string.Join(",", values.Select(v => v.ToString("F2", CultureInfo.InvariantCulture)));
+    private static string Format(params float[] values) => string.Join(",", values.Select(v => (v + 0f).ToString("F2", CultureInfo.InvariantCulture)));
 
     private static string Format(Vector3 v) => Format(v.x, v.y, v.z);
 
@@ -174,7 +187,11 @@ public class Host
             "model=" + Format(scene["target1"].transform.eulerAngles),
             "model2=" + Format(scene["target2"].transform.eulerAngles),
         };
-        if (scene.TryGetValue("viewcube", out GameObject viewcube)) state.Add("viewcube=" + Format(viewcube.transform.eulerAngles));
+        if (scene.TryGetValue("viewcube", out GameObject viewcube))
+        {
+            state.Add("viewcube=" + Format(viewcube.transform.eulerAngles));
+            state.Add("shown=" + string.Join(",", Faces.Where(face => scene["shape_" + face].active)));
+        }
         state.Add("materials=" + string.Join(",", scene.Values
             .Where(gameObject => gameObject.renderer?.material != null)
             .Select(gameObject => gameObject.name + ":" + gameObject.renderer.material.name)));

@@ -10,6 +10,7 @@ public class JobTests
     [InlineData("expotools", "10.00,0.00,0.00", "-257", "0.10", "0.60")]
     [InlineData("valvatra_gorot", "10.00,0.00,0.00", "-257", "0.80", "0.34")]
     [InlineData("valvatra6", "29.35,21.64,3.91", "-513", "0.40", "0.60")]
+    [InlineData("valvatra", "29.35,21.64,3.91", "-3585", "0.40", "0.60")]
     public void StartPlacesTheCameraAndLight(string controller, string light, string mask, string ambient, string intensity)
     {
         string state = new Session(controller).Play("");
@@ -26,6 +27,7 @@ public class JobTests
     [Theory]
     [InlineData("valvatra_gorot")]
     [InlineData("valvatra6")]
+    [InlineData("valvatra")]
     public void DragOrbitsAndStays(string controller)
     {
         Session session = new Session(controller);
@@ -40,6 +42,7 @@ public class JobTests
     [InlineData("expotools")]
     [InlineData("valvatra_gorot")]
     [InlineData("valvatra6")]
+    [InlineData("valvatra")]
     public void ZoomEasesToTheClampedGoal(string controller)
     {
         Session session = new Session(controller);
@@ -53,9 +56,10 @@ public class JobTests
     [InlineData("expotools")]
     [InlineData("valvatra_gorot")]
     [InlineData("valvatra6")]
+    [InlineData("valvatra")]
     public void KeysPanTheOrbitCentre(string controller)
     {
-        Session session = new Session(controller, "pan=0.01");
+        Session session = new Session(controller + " pan=0.01");
         Assert.Equal("0.00,24.55,-147.72", Field(session.Play("", "key:w", "frames:300"), "camera"));
         Assert.Equal("-1.50,24.55,-147.72", Field(session.Play("key:d", "frames:300"), "camera"));
     }
@@ -65,6 +69,7 @@ public class JobTests
     [InlineData("expotools")]
     [InlineData("valvatra_gorot")]
     [InlineData("valvatra6")]
+    [InlineData("valvatra")]
     public void HomeComesBack(string controller)
     {
         Session session = new Session(controller);
@@ -93,6 +98,7 @@ public class JobTests
     [InlineData("expotools")]
     [InlineData("valvatra_gorot")]
     [InlineData("valvatra6")]
+    [InlineData("valvatra")]
     public void LightMovesAndResets(string controller)
     {
         Session session = new Session(controller);
@@ -110,6 +116,8 @@ public class JobTests
     [InlineData("expotools", "obverse:mat_obv_{0},reverse:mat_rev_{0},side:mat_sid_{0}")]
     [InlineData("valvatra_gorot", "target1:mat_obv_{0},target2:mat_obv_{0}2")]
     [InlineData("valvatra6", "obverse:mat_obv_{0},reverse:mat_rev_{0},side:mat_sid_{0}")]
+    [InlineData("valvatra usesixside=true", "obverse:mat_obv_{0},reverse:mat_rev_{0},side:mat_sid_{0},shape_ob:mat_ob_{0},shape_re:mat_re_{0},"
+        + "shape_ri:mat_ri_{0},shape_le:mat_le_{0},shape_lo:mat_lo_{0},shape_up:mat_up_{0}")]
     public void RenderModesSetTheMaterials(string controller, string materials)
     {
         Session session = new Session(controller);
@@ -123,6 +131,8 @@ public class JobTests
     [Theory]
     [InlineData("valvatra_gorot", "0.85", "0.36", "0.55", "0.24", "mat_obv_lin._b:0.60,mat_obv_lin2._b:0.60")]
     [InlineData("valvatra6", "0.43", "0.65", "0.37", "0.55", "mat_obv_lin._b:1.20,mat_rev_lin._b:1.20")]
+    [InlineData("valvatra usesixside=true", "0.43", "0.65", "0.37", "0.55", "mat_ob_lin._b:1.20,mat_re_lin._b:1.20,mat_ri_lin._b:1.20,"
+        + "mat_le_lin._b:1.20,mat_lo_lin._b:1.20,mat_up_lin._b:1.20,mat_obv_lin._b:1.20,mat_rev_lin._b:1.20")]
     public void LightingFollowsTheSplitRule(string controller, string ambient, string intensity,
         string slidAmbient, string slidIntensity, string lines)
     {
@@ -145,6 +155,7 @@ public class JobTests
     [InlineData("expotools")]
     [InlineData("valvatra_gorot")]
     [InlineData("valvatra6")]
+    [InlineData("valvatra")]
     public void HoverShowsOverlaysAndTooltips(string controller)
     {
         Session session = new Session(controller);
@@ -161,7 +172,7 @@ public class JobTests
     [InlineData("valvatra_gorot")]
     public void SpaceFocusesOnTarget1(string controller)
     {
-        Session session = new Session(controller, "pan=0.05");
+        Session session = new Session(controller + " pan=0.05");
         session.Play("key:a frames:5", "frames:300");
         Assert.Equal(50, Distance(session.Play("point:target1 key:space", "frames:300")), 2);
         Assert.Contains("Hit target 1", session.printed.ToString());
@@ -188,11 +199,14 @@ public class JobTests
         Assert.Contains("mat_obv_lin._MainMask1:mask_citySusa", session.Play("key:t point:citySusa", "key:t point:citySusa mouse:1,0"));
     }
 
-    // J14: t held still gives the hint; moving over an area its label, over a layer the ten stacked lines.
-    [Fact]
-    public void AreasAreExplained()
+    // J14: t held still gives the hint; moving over an area its label, over a layer the ten stacked lines; releasing
+    // t hides it.
+    [Theory]
+    [InlineData("valvatra6")]
+    [InlineData("valvatra")]
+    public void AreasAreExplained(string controller)
     {
-        Session session = new Session("valvatra6");
+        Session session = new Session(controller);
         session.Play("frames:30");
         Assert.Contains("gui=box:\"Move over the highlighted areas\\n to get the corresponding explanation\"",
             session.Play("key:t point:cityBabylon"));
@@ -209,6 +223,7 @@ public class JobTests
     [InlineData("expotools", "-1", "-257")]
     [InlineData("valvatra_gorot", "-1", "-257")]
     [InlineData("valvatra6", "-513", "-769")]
+    [InlineData("valvatra", "-3585", "-3841")]
     public void TerrainToggles(string controller, string shown, string hidden)
     {
         Session session = new Session(controller);
@@ -231,6 +246,7 @@ public class JobTests
     [InlineData(typeof(expotools))]
     [InlineData(typeof(valvatra_gorot))]
     [InlineData(typeof(valvatra6))]
+    [InlineData(typeof(valvatra))]
     public void ClampAngleWrapsThenClamps(System.Type controller)
     {
         float Clamp(float angle, float min, float max) => (float)controller.GetMethod("ClampAngle").Invoke(null, new object[] { angle, min, max });

@@ -13,9 +13,10 @@ public class Session
     public readonly Host host;
     public readonly StringWriter printed = new StringWriter();
 
-    public Session(params string[] args)
+    // The example's command line: CONTROLLER [field=value ...].
+    public Session(string args)
     {
-        host = new Host(args);
+        host = new Host(args.Split(' '));
     }
 
     // Plays the lines and gives the state after the last.

@@ -88,8 +88,7 @@ namespace UnityEngine
 
         private static float Degrees(float radians)
         {
-            float d = MathF.Round(radians * Mathf.Rad2Deg, 4) % 360;
-            return d < 0 ? d + 360 : d;
+            return (MathF.Round(radians * Mathf.Rad2Deg, 3) % 360 + 360) % 360;
         }
 
         public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);

@@ -122,7 +122,7 @@ public class valvatra : MonoBehaviour
     private object playrect;
     private object vcuberect;
     private string rendermode = "color";
-    private object sbarrect;
+    private Rect sbarrect;
     private object intsbarrect;
     private float intsliderval;
     private float previntsliderval;

@@ -1,0 +1,49 @@
+using Xunit;
+using static Session;
+
+// The jobs whose paths in valvatra differ from the other controllers'.
+public class ValvatraTests
+{
+    // J6: target1 and the viewcube half-turn about axes[0]; the front flips, and only the front is explained.
+    [Fact]
+    public void TurnFlipsTheFront()
+    {
+        Session session = new Session("valvatra");
+        string state = session.Play("", "click:turn frames:61");
+        Assert.Equal("0.00,180.00,180.00", Field(state, "model"));
+        Assert.Equal("0.00,180.00,180.00", Field(state, "viewcube"));
+        Assert.EndsWith("gui=", session.Play("key:t point:cityBabylon"));
+        state = session.Play("", "click:turn frames:61");
+        Assert.Equal("0.00,0.00,0.00", Field(state, "model"));
+        Assert.Contains("gui=box:\"Move over the highlighted areas", session.Play("key:t point:cityBabylon"));
+    }
+
+    // J10, J8: with damiaan the scan button and the render-mode buttons are gone; help takes scan's place.
+    [Fact]
+    public void DamiaanHasNoScanOrRenderButtons()
+    {
+        Session session = new Session("valvatra damiaan=true");
+        session.Play("");
+        Assert.EndsWith("gui=", session.Play("hover:scan"));
+        Assert.EndsWith("gui=texture:help@256.00,-72.00,512.00,912.00", session.Play("at:981,725"));
+        Assert.DoesNotContain("shd", Field(session.Play("", "click:shd", ""), "materials"));
+    }
+
+    // J15: an arrow turns the model and the viewcube a quarter about the current axes; sixsided fades from the old
+    // front shape to the new one, switching half way; the axes are updated after.
+    [Fact]
+    public void ViewCubeArrowsTurnAQuarter()
+    {
+        Session session = new Session("valvatra usesixside=true");
+        string state = session.Play("", "click:vright frames:10");
+        Assert.Equal("ob", Field(state, "shown"));
+        Assert.StartsWith("mat_ob_tex._f:0.40,mat_ri_tex._f:0.00", Field(state, "set"));
+        state = session.Play("frames:30");
+        Assert.Equal("0.00,90.00,0.00", Field(state, "model"));
+        Assert.Equal("0.00,90.00,0.00", Field(state, "viewcube"));
+        Assert.Equal("ri", Field(state, "shown"));
+        Assert.StartsWith("mat_ob_tex._f:0.00,mat_ri_tex._f:1.00", Field(state, "set"));
+        Assert.Contains("set new axes = (0.0, 0.0, -1.0),(0.0, 1.0, 0.0),(1.0, -0.0, -0.0)", session.printed.ToString());
+        Assert.Equal("re", Field(session.Play("", "click:vright frames:40"), "shown"));
+    }
+}
