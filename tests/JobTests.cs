@@ -7,7 +7,7 @@ public class JobTests
 {
     // J1: at far from the tablet's centre, at the initial angles; light with the camera; then updateLight's values.
     [Theory]
-    [InlineData("expotools", "10.00,0.00,0.00", "-257", "0.10", "0.60")]
+    [InlineData("expotools", "10.00,0.00,0.00", "-257", "0.80", "0.34")]
     [InlineData("valvatra_gorot", "10.00,0.00,0.00", "-257", "0.80", "0.34")]
     [InlineData("valvatra6", "29.35,21.64,3.91", "-513", "0.40", "0.60")]
     [InlineData("valvatra", "29.35,21.64,3.91", "-3585", "0.40", "0.60")]
@@ -25,6 +25,7 @@ public class JobTests
 
     // J2: a drag turns the camera, clamped, and the view stays where it was dragged.
     [Theory]
+    [InlineData("expotools")]
     [InlineData("valvatra_gorot")]
     [InlineData("valvatra6")]
     [InlineData("valvatra")]
@@ -64,7 +65,8 @@ public class JobTests
         Assert.Equal("-1.50,24.55,-147.72", Field(session.Play("key:d", "frames:300"), "camera"));
     }
 
-    // J5: the home button and the Home key bring back distance close and the initial angles.
+    // J5: the home button and the Home key bring back distance close and the initial angles, also after a drag
+    // along one axis only.
     [Theory]
     [InlineData("expotools")]
     [InlineData("valvatra_gorot")]
@@ -76,7 +78,7 @@ public class JobTests
         string state = session.Play("", "drag:1,-0.5 frames:2", "", "click:home", "frames:300");
         Assert.Equal("10.00,0.00,0.00", Field(state, "angles"));
         Assert.Equal(50, Distance(state), 2);
-        state = session.Play("drag:1,-0.5 frames:2", "key:q frames:10", "key:home", "frames:300");
+        state = session.Play("drag:0,-0.5 frames:2", "key:q frames:10", "key:home", "frames:300");
         Assert.Equal("10.00,0.00,0.00", Field(state, "angles"));
         Assert.Equal(50, Distance(state), 2);
     }
@@ -129,6 +131,7 @@ public class JobTests
     // J9: sun raises the intensity, the slider sets it, and updateLight splits it into ambient and light; in line
     // mode the ambient is the intensity, the light 0.1, and the line materials' _b twice the strength.
     [Theory]
+    [InlineData("expotools", "0.85", "0.36", "0.55", "0.24", "mat_obv_lin._b:0.60,mat_rev_lin._b:0.60")]
     [InlineData("valvatra_gorot", "0.85", "0.36", "0.55", "0.24", "mat_obv_lin._b:0.60,mat_obv_lin2._b:0.60")]
     [InlineData("valvatra6", "0.43", "0.65", "0.37", "0.55", "mat_obv_lin._b:1.20,mat_rev_lin._b:1.20")]
     [InlineData("valvatra usesixside=true", "0.43", "0.65", "0.37", "0.55", "mat_ob_lin._b:1.20,mat_re_lin._b:1.20,mat_ri_lin._b:1.20,"

@@ -46,4 +46,24 @@ public class ValvatraTests
         Assert.Contains("set new axes = (0.0, 0.0, -1.0),(0.0, 1.0, 0.0),(1.0, -0.0, -0.0)", session.printed.ToString());
         Assert.Equal("re", Field(session.Play("", "click:vright frames:40"), "shown"));
     }
+
+    // J16: play runs the tour at constant speed and it ends by itself; Escape as the tour resumes stops it.
+    [Fact]
+    public void PlayRunsTheDemoTour()
+    {
+        Session session = new Session("valvatra");
+        Assert.Equal(130, Distance(session.Play("", "click:play", "frames:100")), 1);
+        Assert.Equal("320.00,180.00,0.00", Field(session.Play("frames:600"), "angles"));
+        string state = session.Play("frames:600");
+        Assert.Equal("10.00,0.00,0.00", Field(state, "angles"));
+        Assert.Equal(50, Distance(state), 2);
+        int printed = session.printed.ToString().Length;
+        session.Play("key:q frames:5");
+        Assert.DoesNotContain("playmode", session.printed.ToString().Substring(printed));
+
+        session = new Session("valvatra");
+        state = session.Play("", "click:play", "frames:179", "key:escape", "frames:300");
+        Assert.Equal("10.00,0.00,0.00", Field(state, "angles"));
+        Assert.Equal(30, Distance(state), 2);
+    }
 }

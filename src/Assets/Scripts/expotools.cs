@@ -137,6 +137,33 @@ public class expotools : MonoBehaviour {
 		}
 	}
 	
+	public void  updateLight (){
+		print("update light");
+		float s = strSbarValue;
+		float i = intSbarValue;
+		if(rendermode != "line"){
+			float a, d;
+			if(s > 0.5f){
+				d = i;
+				a = (1-s)*d/s;
+			} else {
+				a = i;
+				d = s*a/(1-s);
+			}
+			print("I = " + i + "  S = " + s + "  A = " + a + "  D = " + d);
+			RenderSettings.ambientLight = new Color(a,a,a);
+			cameralight.intensity = d;
+		} else {
+			float a = i;
+			float d = 0.1f;
+			RenderSettings.ambientLight = new Color(a,a,a);
+			cameralight.intensity = d;
+			mat_obv_lin.SetFloat("_b", 2*s);
+			mat_rev_lin.SetFloat("_b", 2*s);
+			print("I = " + i + "  S = " + s + "  A = " + a + "  D = " + d);
+		}
+	}
+	
 	public void  OnGUI (){
 		GUI.skin = customSkin;
 	    
@@ -201,6 +228,7 @@ public class expotools : MonoBehaviour {
 			reverse.renderer.material = mat_rev_tex;
 			side.renderer.material = mat_sid_tex;
 			rendermode = "color";
+			updateLight();
 		}
 		
 		iy = iy+90;
@@ -210,6 +238,7 @@ public class expotools : MonoBehaviour {
 			reverse.renderer.material = mat_rev_shd;
 			side.renderer.material = mat_sid_shd;
 			rendermode = "shade";
+			updateLight();
 		}
 		
 		iy = iy+90;
@@ -219,6 +248,7 @@ public class expotools : MonoBehaviour {
 			reverse.renderer.material = mat_rev_lin;
 			side.renderer.material = mat_sid_lin;
 			rendermode = "line";
+			updateLight();
 		}
 		
 		float sbarval = 0.05F;
@@ -299,7 +329,7 @@ public class expotools : MonoBehaviour {
 	
 	public void updateRot(float f){
 		if(!homeOnRot) return;
-		if(xdest == x || ydest == y) return;
+		if(xdest == x && ydest == y) return;
 		if(Mathf.Abs(xdest-x) < f){
 			x = xdest; y = ydest;
 			rotation = Quaternion.Euler(y,x,0);
@@ -375,6 +405,8 @@ public class expotools : MonoBehaviour {
 				x = ClampAngle(x, xMinLimit, xMaxLimit);
 	        	y -= Input.GetAxis("Mouse Y") * ySpeed * 0.02f;
 	        	y = ClampAngle(y, yMinLimit, yMaxLimit);
+	        	xdest = x;
+	        	ydest = y;
 	        	rotation =  Quaternion.Euler(y,x,0);
 				print("orbitctr = " + orbitctr + "  destination = " + destination);
 			}
@@ -453,6 +485,7 @@ public class expotools : MonoBehaviour {
 			destination = destination - panz * temp;
 		}
 		
+		if(intSbarValue != previntSbarValue || strSbarValue != prevstrSbarValue) updateLight();
 		previntSbarValue = intSbarValue;
 		prevstrSbarValue = strSbarValue;
 		

@@ -468,7 +468,7 @@ public class valvatra_gorot : MonoBehaviour
 	
 	public virtual void updateRot(float f){
 		if (homeOnRot != true) return;
-		if (xdest != x && ydest != y){
+		if (xdest != x || ydest != y){
 			if (Mathf.Abs(xdest - x) < f) {
 				x = xdest;
 				y = ydest;

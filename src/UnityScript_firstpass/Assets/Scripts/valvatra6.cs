@@ -623,7 +623,7 @@ public class valvatra6 : UnityEngine.MonoBehaviour
     public virtual void updateRot(float amt)
     {
         if (!this.homeOnRot) return;
-        if (this.xdest != this.x && this.ydest != this.y)
+        if (this.xdest != this.x || this.ydest != this.y)
             if (UnityEngine.Mathf.Abs(this.xdest - this.x) < amt)
             {
                 this.x = (float)this.xdest;

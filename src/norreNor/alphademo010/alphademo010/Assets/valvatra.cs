@@ -521,6 +521,14 @@ public class valvatra : MonoBehaviour
         {
             showinfo = false;
         }
+        ix -= 70;
+        playrect = new Rect(ix, iy, isize, isize);
+        if (GUI.Button(((Rect)playrect), new GUIContent(icon_play, "play")))
+        {
+            playmode = true;
+            StartCoroutine("playdemo");
+        }
+        tooltip("play", "play\ndemo", ((Rect)playrect), "up");
         if (!damiaan)
         {
             ix = 10;
