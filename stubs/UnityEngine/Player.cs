@@ -54,7 +54,7 @@ namespace UnityEngine
         public const float FrameTime = 1f / 60;
 
         public static int frame;
-        public static float time;
+        internal static float time;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Routine> routines = new List<Routine>();
