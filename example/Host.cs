@@ -129,12 +129,14 @@ public class Host
                     scroll = Number(value);
                     break;
                 case "click":
-                    button = true;
-                    goto case "hover";
                 case "hover":
                     Drawn control = GUI.drawn.Find(drawn => drawn.kind == "control" && drawn.tooltip == value);
                     if (control == null) Console.Error.WriteLine("no control with the tooltip " + value + ": " + token);
-                    else MouseAt(control.rect.x + control.rect.width / 2, control.rect.y + control.rect.height / 2);
+                    else
+                    {
+                        MouseAt(control.rect.x + control.rect.width / 2, control.rect.y + control.rect.height / 2);
+                        button |= kind[0] == "click";
+                    }
                     break;
                 case "point":
                     if (!scene.TryGetValue(value, out GameObject target)) Console.Error.WriteLine("no scene object " + value + ": " + token);

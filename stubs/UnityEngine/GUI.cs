@@ -17,7 +17,7 @@ namespace UnityEngine
 
         public GUIContent(string text)
         {
-            this.text = text;
+            this.text = text ?? "";
         }
 
         public GUIContent(Texture image, string tooltip)
