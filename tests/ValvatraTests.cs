@@ -47,7 +47,8 @@ public class ValvatraTests
         Assert.Equal("re", Field(session.Play("", "click:vright frames:40"), "shown"));
     }
 
-    // J16: play runs the tour at constant speed and it ends by itself; Escape as the tour resumes stops it.
+    // J16: play runs the tour at constant speed and it ends by itself; Escape stops it, also between
+    // its steps.
     [Fact]
     public void PlayRunsTheDemoTour()
     {
@@ -62,8 +63,8 @@ public class ValvatraTests
         Assert.DoesNotContain("playmode", session.printed.ToString().Substring(printed));
 
         session = new Session("valvatra");
-        state = session.Play("", "click:play", "frames:179", "key:escape", "frames:300");
+        state = session.Play("", "click:play", "frames:60", "key:escape", "frames:300");
         Assert.Equal("10.00,0.00,0.00", Field(state, "angles"));
-        Assert.Equal(30, Distance(state), 2);
+        Assert.Equal(50, Distance(state), 2);
     }
 }

@@ -38,7 +38,7 @@ namespace UnityEngine
     }
 
     // Reads a file URL; the stand-in decodes no image, so every texture is a blank placeholder named after the file.
-    public class WWW
+    public class WWW : IDisposable
     {
         public Texture2D texture;
 
@@ -46,6 +46,11 @@ namespace UnityEngine
         {
             string path = url.StartsWith("file://") ? url.Substring("file://".Length) : url;
             texture = new Texture2D(1, 1) { name = Path.GetFileNameWithoutExtension(path) };
+        }
+
+        // The stand-in holds no download to free.
+        public void Dispose()
+        {
         }
     }
 

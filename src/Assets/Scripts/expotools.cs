@@ -330,7 +330,7 @@ public class expotools : MonoBehaviour {
 	public void updateRot(float f){
 		if(!homeOnRot) return;
 		if(xdest == x && ydest == y) return;
-		if(Mathf.Abs(xdest-x) < f){
+		if(Mathf.Abs(xdest-x) < f && Mathf.Abs(ydest-y) < f){
 			x = xdest; y = ydest;
 			rotation = Quaternion.Euler(y,x,0);
 		} else {

@@ -469,7 +469,7 @@ public class valvatra_gorot : MonoBehaviour
 	public virtual void updateRot(float f){
 		if (homeOnRot != true) return;
 		if (xdest != x || ydest != y){
-			if (Mathf.Abs(xdest - x) < f) {
+			if (Mathf.Abs(xdest - x) < f && Mathf.Abs(ydest - y) < f) {
 				x = xdest;
 				y = ydest;
 				rotation = Quaternion.Euler(y, x, 0);
@@ -627,6 +627,10 @@ public class valvatra_gorot : MonoBehaviour
 				{
 					print ("Hit target 1");
 					target = target1;
+				}
+				else if (raycastHit.transform == target2)
+				{
+					target = target2;
 				}
 				destination = target.renderer.bounds.center;
 			} else print("Hit nothing");

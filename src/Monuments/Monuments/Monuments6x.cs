@@ -231,9 +231,9 @@ public class Translations6 {
 
         this.label = label;
         this.nl = nl;
+        UnityEngine.GUI.skin.font = font;
         this.dim = UnityEngine.GUI.skin.label.CalcSize(new UnityEngine.GUIContent(this.label));
         UnityEngine.GUI.skin.label.alignment = UnityEngine.TextAnchor.MiddleLeft;
-        UnityEngine.GUI.skin.font = font;
         this.dim.x = this.dim.x + 10;
         this.cx = (float)(this.screenpt.x - this.dim.x / 2);
         this.cy = (float)(UnityEngine.Screen.height - this.screenpt.y - this.dim.y - 20);

@@ -317,6 +317,7 @@ public class valvatra6 : UnityEngine.MonoBehaviour
             yield return www;
             this.masks[strn] = www.texture;
             this.testmask = www.texture;
+            www.Dispose();
             strn = strn + 1;
         }
 
@@ -352,8 +353,8 @@ public class valvatra6 : UnityEngine.MonoBehaviour
         int b = 5;
         if (UnityEngine.GUI.tooltip == tip)
         {
-            UnityEngine.Vector2 dtem = UnityEngine.GUI.skin.label.CalcSize(new UnityEngine.GUIContent(label));
             UnityEngine.GUI.skin.font = this.font1;
+            UnityEngine.Vector2 dtem = UnityEngine.GUI.skin.label.CalcSize(new UnityEngine.GUIContent(label));
             dtem.x = dtem.x + 10;
             dtem.y = (float)(dtem.y + 5);
             float x = ((float)(rect.x + rect.width / 2));
@@ -624,7 +625,7 @@ public class valvatra6 : UnityEngine.MonoBehaviour
     {
         if (!this.homeOnRot) return;
         if (this.xdest != this.x || this.ydest != this.y)
-            if (UnityEngine.Mathf.Abs(this.xdest - this.x) < amt)
+            if (UnityEngine.Mathf.Abs(this.xdest - this.x) < amt && UnityEngine.Mathf.Abs(this.ydest - this.y) < amt)
             {
                 this.x = (float)this.xdest;
                 this.y = (float)this.ydest;

@@ -278,8 +278,8 @@ public class valvatra : MonoBehaviour
         int tl = 5;
         if (GUI.tooltip == tip)
         {
-            Vector2 ts = GUI.skin.label.CalcSize(new GUIContent(label));
             GUI.skin.font = font1;
+            Vector2 ts = GUI.skin.label.CalcSize(new GUIContent(label));
             ts.x = ts.x + 10;
             ts.y = ts.y + 5;
             float x = rect.x + rect.width / 2;
@@ -663,7 +663,7 @@ public class valvatra : MonoBehaviour
         }
         if (xdest != x || ydest != y)
         {
-            if (Mathf.Abs(xdest - x) < f)
+            if (Mathf.Abs(xdest - x) < f && Mathf.Abs(ydest - y) < f)
             {
                 x = xdest;
                 y = ydest;
@@ -776,6 +776,7 @@ public class valvatra : MonoBehaviour
         if (playmode)
         {
             scale = TSpeed;
+            escape();
         }
         else
         {
