@@ -343,13 +343,12 @@ public class expotools : MonoBehaviour {
 	}
 		
 	public void Update (){
-		bool boolean = true;
 		rotateobject = true;
 		if(orot > xrot) orot -= 9;
 		else if (orot < xrot) orot += 9;
 		else rotateobject = false;
 		
-		if(rotateobject == boolean){
+		if(rotateobject == true){
 			Quaternion tempvect = Quaternion.Euler(0,0,orot);
 			target.rotation = tempvect;
 			target.position = target.position + (destination - target.renderer.bounds.center);

@@ -441,11 +441,10 @@ public class valvatra_gorot : MonoBehaviour
 	
 	
 	public virtual void goHome(){
-		bool b = true;
 		dddest = close;
 		destination = target.renderer.bounds.center;
 		
-		if (homeOnRot == b){
+		if (homeOnRot == true){
 			xdest = xdestinit;
 			ydest = ydestinit;
 			print ("goHome rotation = "+rotation + "\n");
@@ -489,7 +488,6 @@ public class valvatra_gorot : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool b = true;
 		
 		////FOR ROTATING OBVERSE/REVERSE
 		rotateobject = true;
@@ -504,7 +502,7 @@ public class valvatra_gorot : MonoBehaviour
 			rotateobject = false;
 		}
 		
-		if (rotateobject == b){
+		if (rotateobject == true){
 			var rot = Quaternion.Euler(0, 0, orot);
 			target.rotation = rot;
 			target.position = (target.position) + (destination-target.renderer.bounds.center);
@@ -537,7 +535,7 @@ public class valvatra_gorot : MonoBehaviour
 		}	    
 		
 		bool klightrot = false;
-		if (Input.GetKey("l") == b){
+		if (Input.GetKey("l") == true){
 			klightrot = true;
 		}
 		
@@ -546,16 +544,16 @@ public class valvatra_gorot : MonoBehaviour
 		mpos.y = Screen.height - mpos.y;
 		if (sbarrect.Contains(mpos)) mslide = true;
 		
-		if ((Input.GetMouseButton(0) == b) & (mslide != true))
+		if (Input.GetMouseButton(0) == true && mslide != true)
 		{
 			
 			float AX = Input.GetAxis("Mouse X");
 			float AY = Input.GetAxis("Mouse Y");
 			
-			if (klightrot == b){
+			if (klightrot == true){
 				if (AX != 0 || AY != 0){
 					print ("mousexy " + AX + "/" + AY);
-					if (lightreset == b){
+					if (lightreset == true){
 						print ("lightreset");
 						lightreset = false;
 					} else {	
@@ -596,7 +594,7 @@ public class valvatra_gorot : MonoBehaviour
 		transform.position = position;
 		
 		
-		if (Input.GetKey("r") == b){
+		if (Input.GetKey("r") == true){
 			print ("reset light");
 			xl = 0;
 		    yl = 0;
@@ -606,15 +604,15 @@ public class valvatra_gorot : MonoBehaviour
 		cameralight.transform.rotation = rotation * rotationl;
 		
 		
-		if ( (Input.GetAxis("Mouse ScrollWheel") > 0) |  (Input.GetKey("q") == b) ) {
+		if (Input.GetAxis("Mouse ScrollWheel") > 0 || Input.GetKey("q") == true) {
         	dddest = dddest + zoomstep;
-        } else if ( (Input.GetAxis("Mouse ScrollWheel") < 0) |  (Input.GetKey("e") == b)  ) {
+        } else if (Input.GetAxis("Mouse ScrollWheel") < 0 || Input.GetKey("e") == true) {
         	dddest = dddest - zoomstep;
         }
         
         dddest = Mathf.Clamp(Mathf.RoundToInt(dddest), mind, maxd);
 		
-		if (Input.GetKeyDown("space") == b)
+		if (Input.GetKeyDown("space") == true)
 		{
 			print ("hit space");
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
@@ -637,7 +635,7 @@ public class valvatra_gorot : MonoBehaviour
 		}
 		
 		
-		if (Input.GetKeyDown("home") == b)
+		if (Input.GetKeyDown("home") == true)
 		{
 			print("hit home");
 			goHome();
@@ -647,24 +645,24 @@ public class valvatra_gorot : MonoBehaviour
 		
 		//KEYBOARD PANNING
 		float speed = pan*dd;
-		if ( (Input.GetKey(KeyCode.DownArrow) == b | Input.GetKey("s") == b) )
+		if (Input.GetKey(KeyCode.DownArrow) == true || Input.GetKey("s") == true)
 		{
 			 print("press down");
 			 destination = destination + new Vector3(0.0f, speed, 0.0f);
 		}
-		if ( (Input.GetKey(KeyCode.UpArrow) == b | Input.GetKey("w") == b) )
+		if (Input.GetKey(KeyCode.UpArrow) == true || Input.GetKey("w") == true)
 		{
 			print("press up");
 			destination = destination - new Vector3(0.0f, speed, 0.0f);
 		}
 		
 		Vector3 forw = rotation * new Vector3(1f, 0.0f, 0.0f);
-		if ( (Input.GetKey(KeyCode.LeftArrow) == b | Input.GetKey("a") == b) )
+		if (Input.GetKey(KeyCode.LeftArrow) == true || Input.GetKey("a") == true)
 		{
 			print("press left");
 			destination = destination + speed*forw;
 		}
-		if ( (Input.GetKey(KeyCode.RightArrow) == b | Input.GetKey("d") == b) )
+		if (Input.GetKey(KeyCode.RightArrow) == true || Input.GetKey("d") == true)
 		{
 			print("press right");
 			destination = destination - speed*forw;

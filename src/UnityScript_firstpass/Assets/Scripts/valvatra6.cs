@@ -326,8 +326,7 @@ public class valvatra6 : UnityEngine.MonoBehaviour
 
     public virtual void toggleTerrain()
     {
-        bool f = true;
-        if (UnityEngine.Input.GetKeyDown("t") == f)
+        if (UnityEngine.Input.GetKeyDown("t") == true)
         {
             int b = 256;
             if (this.terrainvisible == 1)
@@ -367,8 +366,7 @@ public class valvatra6 : UnityEngine.MonoBehaviour
 
     public virtual void imagetip(bool show, UnityEngine.Texture2D img, int corr)
     {
-        bool t = true;
-        if (show == t)
+        if (show == true)
         {
             int x = ((UnityEngine.Texture)img).width;
             int y = ((UnityEngine.Texture)img).height - corr;
@@ -454,7 +452,6 @@ public class valvatra6 : UnityEngine.MonoBehaviour
 
     public virtual void OnGUI()
     {
-        bool t = true;
         UnityEngine.GUI.skin = this.customSkin;
         UnityEngine.GUI.skin.label.font = this.font1;
 
@@ -595,7 +592,7 @@ public class valvatra6 : UnityEngine.MonoBehaviour
         this.imagetip(this.showhelp, this.help, -50);
         this.imagetip(this.showinfo, this.info, -50);
         this.imagetip(this.showscan, this.scan, -50);
-        if (this.textshown == t)
+        if (this.textshown == true)
         {
             UnityEngine.GUI.skin.label.font = this.font1;
             this.ongui_describeArea();
@@ -610,10 +607,9 @@ public class valvatra6 : UnityEngine.MonoBehaviour
 
     public virtual void goHome()
     {
-        bool b = true;
         this.dddest = this.close;
         this.destination = ((UnityEngine.Component)this.target).renderer.bounds.center;
-        if (this.homeOnRot == b)
+        if (this.homeOnRot == true)
         {
             this.xdest = this.xdestinit;
             this.ydest = this.ydestinit;
@@ -644,7 +640,6 @@ public class valvatra6 : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        bool t = true;
         this.rotateobject = true;
         if (this.orot > this.xrot)
             this.orot = this.orot - 9;
@@ -652,7 +647,7 @@ public class valvatra6 : UnityEngine.MonoBehaviour
             this.orot = this.orot + 9;
         else this.rotateobject = false;
 
-        if (this.rotateobject == t)
+        if (this.rotateobject == true)
         {
             UnityEngine.Quaternion rob = UnityEngine.Quaternion.Euler(this.orot, this.orot / 20, this.orot / 20);
             UnityEngine.Vector3 centerobject = ((UnityEngine.Component)this.target).renderer.bounds.center;
@@ -682,10 +677,10 @@ public class valvatra6 : UnityEngine.MonoBehaviour
         }
 
         bool rightbutton = false;
-        if (UnityEngine.Input.GetKey("l") == t)
+        if (UnityEngine.Input.GetKey("l") == true)
             rightbutton = true;
         bool tpressed = false;
-        if (UnityEngine.Input.GetKey("t") == t)
+        if (UnityEngine.Input.GetKey("t") == true)
         {
             tpressed = true;
             this.translations.tpresscnt = System.Convert.ToInt32(this.translations.tpresscnt) + 1;
@@ -701,13 +696,13 @@ public class valvatra6 : UnityEngine.MonoBehaviour
         float my = UnityEngine.Input.GetAxis("Mouse Y");
         if (mx == 0 && my == 0) this.mousemotion = false;
         else this.mousemotion = true;
-        if (UnityEngine.Input.GetMouseButton(0) == t && mbinsbar == false)
-            if (rightbutton == t)
+        if (UnityEngine.Input.GetMouseButton(0) == true && mbinsbar == false)
+            if (rightbutton == true)
             {
                 if (mx != 0 || my != 0)
                 {
                     UnityEngine.MonoBehaviour.print((object)System.String.Concat(System.String.Concat(System.String.Concat("mousexy ", mx), "/"), my));
-                    if (this.lightreset == t)
+                    if (this.lightreset == true)
                     {
                         UnityEngine.MonoBehaviour.print((object)"lightreset");
                         this.lightreset = false;
@@ -746,7 +741,7 @@ public class valvatra6 : UnityEngine.MonoBehaviour
             pos.y = (float)mh;
         ((UnityEngine.Component)this).transform.rotation = this.rotation;
         ((UnityEngine.Component)this).transform.position = pos;
-        if (UnityEngine.Input.GetKey("r") == t)
+        if (UnityEngine.Input.GetKey("r") == true)
         {
             UnityEngine.MonoBehaviour.print((object)"reset light");
             this.xl = 0;
@@ -755,12 +750,12 @@ public class valvatra6 : UnityEngine.MonoBehaviour
         }
 
         ((UnityEngine.Component)this.cameralight).transform.rotation = this.rotation * this.rotationl;
-        if (UnityEngine.Input.GetAxis("Mouse ScrollWheel") > 0 || UnityEngine.Input.GetKey("q") == t)
+        if (UnityEngine.Input.GetAxis("Mouse ScrollWheel") > 0 || UnityEngine.Input.GetKey("q") == true)
             this.dddest = this.dddest + this.zoomstep;
-        else if (UnityEngine.Input.GetAxis("Mouse ScrollWheel") < 0 || UnityEngine.Input.GetKey("e") == t)
+        else if (UnityEngine.Input.GetAxis("Mouse ScrollWheel") < 0 || UnityEngine.Input.GetKey("e") == true)
             this.dddest = this.dddest - this.zoomstep;
         this.dddest = UnityEngine.Mathf.Clamp((int)this.dddest, this.mind, this.maxd);
-        if (tpressed == t)
+        if (tpressed == true)
         {
             UnityEngine.Ray ray = UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition);
             UnityEngine.RaycastHit rhit = default(UnityEngine.RaycastHit);
@@ -792,33 +787,33 @@ public class valvatra6 : UnityEngine.MonoBehaviour
         else this.translations.translate = "none";
         if (this.textshown && UnityEngine.Input.GetMouseButtonUp(0))
             this.textshown = false;
-        if (UnityEngine.Input.GetKeyDown("home") == t)
+        if (UnityEngine.Input.GetKeyDown("home") == true)
         {
             UnityEngine.MonoBehaviour.print((object)"hit home");
             this.goHome();
         }
 
         float mp = this.pan * this.dd;
-        if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.DownArrow) == t || UnityEngine.Input.GetKey("s") == t)
+        if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.DownArrow) == true || UnityEngine.Input.GetKey("s") == true)
         {
             UnityEngine.MonoBehaviour.print((object)"press down");
             this.destination = this.destination + new UnityEngine.Vector3(0, mp, 0);
         }
 
-        if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.UpArrow) == t || UnityEngine.Input.GetKey("w") == t)
+        if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.UpArrow) == true || UnityEngine.Input.GetKey("w") == true)
         {
             UnityEngine.MonoBehaviour.print((object)"press up");
             this.destination = this.destination - new UnityEngine.Vector3(0, mp, 0);
         }
 
         UnityEngine.Vector3 dright = this.rotation * new UnityEngine.Vector3(1, 0, 0);
-        if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.LeftArrow) == t || UnityEngine.Input.GetKey("a") == t)
+        if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.LeftArrow) == true || UnityEngine.Input.GetKey("a") == true)
         {
             UnityEngine.MonoBehaviour.print((object)"press left");
             this.destination = this.destination + mp * dright;
         }
 
-        if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.RightArrow) == t || UnityEngine.Input.GetKey("d") == t)
+        if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.RightArrow) == true || UnityEngine.Input.GetKey("d") == true)
         {
             UnityEngine.MonoBehaviour.print((object)"press right");
             this.destination = this.destination - mp * dright;

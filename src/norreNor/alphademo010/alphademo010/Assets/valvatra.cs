@@ -209,8 +209,7 @@ public class valvatra : MonoBehaviour
 
     public virtual void escape()
     {
-        bool o = true;
-        if (Input.GetKeyDown(KeyCode.Escape) == o)
+        if (Input.GetKeyDown(KeyCode.Escape) == true)
         {
             stopdemo();
         }
@@ -249,8 +248,7 @@ public class valvatra : MonoBehaviour
 
     public virtual void toggleTerrain()
     {
-        bool d = true;
-        if (Input.GetKeyDown("t") == d)
+        if (Input.GetKeyDown("t") == true)
         {
             int tl = 1 << 8;
             if (terrainvisible == 1)
@@ -305,8 +303,7 @@ public class valvatra : MonoBehaviour
 
     public virtual void imagetip(bool show, Texture2D img, int corr)
     {
-        bool sw = true;
-        if (show == sw)
+        if (show == true)
         {
             int w = img.width;
             int h = img.height - corr;
@@ -645,10 +642,9 @@ public class valvatra : MonoBehaviour
 
     public virtual void goHome()
     {
-        bool sw = true;
         dddest = close;
         destination = targetbbox.renderer.bounds.center;
-        if (homeOnRot == sw)
+        if (homeOnRot == true)
         {
             xdest = xdestinit;
             ydest = ydestinit;
@@ -682,7 +678,6 @@ public class valvatra : MonoBehaviour
 
     public virtual void Update()
     {
-        bool sw = true;
         int rs = 3;
         if ((float)dxrot > xrot)
         {
@@ -732,7 +727,7 @@ public class valvatra : MonoBehaviour
                             }
                             else
                             {
-                                if (rotateobject == sw)
+                                if (rotateobject == true)
                                 {
                                     if (usesixside)
                                     {
@@ -752,7 +747,7 @@ public class valvatra : MonoBehaviour
                 }
             }
         }
-        if (rotateobject == sw)
+        if (rotateobject == true)
         {
             object tororot = null;
             if ((float)xrot != 0)
@@ -793,7 +788,7 @@ public class valvatra : MonoBehaviour
             }
             else
             {
-                if (playmode == sw)
+                if (playmode == true)
                 {
                     print("playmode dd = " + dd);
                     dd = (float)dd + 0.1f * zoomstep * Mathf.Sign((float)dddest - (float)dd);
@@ -813,12 +808,12 @@ public class valvatra : MonoBehaviour
             updateRot((float)ratio);
         }
         bool lightmove = false;
-        if (Input.GetKey("l") == sw)
+        if (Input.GetKey("l") == true)
         {
             lightmove = true;
         }
         bool toolmove = false;
-        if (Input.GetKey("t") == sw)
+        if (Input.GetKey("t") == true)
         {
             toolmove = true;
             bmtrans.incrCnt();
@@ -844,14 +839,14 @@ public class valvatra : MonoBehaviour
         {
             mousemotion = true;
         }
-        if (Input.GetMouseButton(0) == sw && !sbarb)
+        if (Input.GetMouseButton(0) == true && !sbarb)
         {
-            if (lightmove == sw)
+            if (lightmove == true)
             {
                 if (dmx != 0 || dmy != 0)
                 {
                     print("mousexy " + dmx + "/" + dmy);
-                    if (lightreset == sw)
+                    if (lightreset == true)
                     {
                         print("lightreset");
                         lightreset = false;
@@ -897,7 +892,7 @@ public class valvatra : MonoBehaviour
         }
         transform.rotation = ((Quaternion)rotation);
         transform.position = ((Vector3)position);
-        if (Input.GetKey("r") == sw)
+        if (Input.GetKey("r") == true)
         {
             print("reset light");
             xl = 0;
@@ -905,19 +900,19 @@ public class valvatra : MonoBehaviour
             rotationl = Quaternion.Euler(yl, xl, 0);
         }
         cameralight.transform.rotation = ((Quaternion)rotation * (Quaternion)rotationl);
-        if (Input.GetAxis("Mouse ScrollWheel") > 0 || Input.GetKey("q") == sw)
+        if (Input.GetAxis("Mouse ScrollWheel") > 0 || Input.GetKey("q") == true)
         {
             dddest = (float)dddest + zoomstep;
         }
         else
         {
-            if (Input.GetAxis("Mouse ScrollWheel") < 0 || Input.GetKey("e") == sw)
+            if (Input.GetAxis("Mouse ScrollWheel") < 0 || Input.GetKey("e") == true)
             {
                 dddest = (float)dddest - zoomstep;
             }
         }
         dddest = Mathf.Clamp(Mathf.RoundToInt(dddest), mind, maxd);
-        if (toolmove == sw && front == true)
+        if (toolmove == true && front == true)
         {
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit = new RaycastHit();
@@ -945,29 +940,29 @@ public class valvatra : MonoBehaviour
             print("hide text..");
             textshown = false;
         }
-        if (Input.GetKeyDown("home") == sw)
+        if (Input.GetKeyDown("home") == true)
         {
             print("hit home");
             goHome();
         }
         object incr = pan * (float)dd;
-        if (Input.GetKey(KeyCode.DownArrow) == sw || Input.GetKey("s") == sw)
+        if (Input.GetKey(KeyCode.DownArrow) == true || Input.GetKey("s") == true)
         {
             print("press down");
             destination = ((Vector3)destination) + new Vector3(0, (float)incr, 0);
         }
-        if (Input.GetKey(KeyCode.UpArrow) == sw || Input.GetKey("w") == sw)
+        if (Input.GetKey(KeyCode.UpArrow) == true || Input.GetKey("w") == true)
         {
             print("press up");
             destination = ((Vector3)destination) - new Vector3(0, (float)incr, 0);
         }
         object dirslideh = (Quaternion)rotation * new Vector3((float)1, 0, 0);
-        if (Input.GetKey(KeyCode.LeftArrow) == sw || Input.GetKey("a") == sw)
+        if (Input.GetKey(KeyCode.LeftArrow) == true || Input.GetKey("a") == true)
         {
             print("press left");
             destination = (Vector3)destination + (float)incr * (Vector3)dirslideh;
         }
-        if (Input.GetKey(KeyCode.RightArrow) == sw || Input.GetKey("d") == sw)
+        if (Input.GetKey(KeyCode.RightArrow) == true || Input.GetKey("d") == true)
         {
             print("press right");
             destination = (Vector3)destination - (float)incr * (Vector3)dirslideh;
