@@ -631,7 +631,7 @@ public class valvatra : MonoBehaviour
         imagetip(showscan, scan, -50);
         if (front == true)
         {
-            bmtrans.describeArea((bool)mousemotion, textshown);
+            bmtrans.describeArea(mousemotion, textshown);
         }
     }
 
@@ -739,7 +739,7 @@ public class valvatra : MonoBehaviour
                                     rotateobject = false;
                                     xrot = yrot = zrot = 0;
                                     dxrot = dyrot = dzrot = 0;
-                                    front = !((bool)front);
+                                    front = !front;
                                 }
                             }
                         }
@@ -749,24 +749,24 @@ public class valvatra : MonoBehaviour
         }
         if (rotateobject == true)
         {
-            object tororot = null;
-            if ((float)xrot != 0)
+            Quaternion tororot = Quaternion.identity;
+            if (xrot != 0)
             {
-                tororot = Quaternion.AngleAxis(Mathf.Sign((float)xrot) * rs, ((Vector3)(axes[0])));
+                tororot = Quaternion.AngleAxis(Mathf.Sign(xrot) * rs, (Vector3)axes[0]);
             }
-            if ((float)yrot != 0)
+            if (yrot != 0)
             {
-                tororot = Quaternion.AngleAxis(Mathf.Sign((float)yrot) * rs, ((Vector3)(axes[1])));
+                tororot = Quaternion.AngleAxis(Mathf.Sign(yrot) * rs, (Vector3)axes[1]);
             }
-            if ((float)zrot != 0)
+            if (zrot != 0)
             {
-                tororot = Quaternion.AngleAxis(Mathf.Sign((float)zrot) * rs, ((Vector3)(axes[2])));
+                tororot = Quaternion.AngleAxis(Mathf.Sign(zrot) * rs, (Vector3)axes[2]);
             }
-            target1.rotation = ((Quaternion)target1.rotation * (Quaternion)tororot);
-            viewcube.rotation = ((Quaternion)viewcube.rotation * (Quaternion)tororot);
+            target1.rotation = target1.rotation * tororot;
+            viewcube.rotation = viewcube.rotation * tororot;
         }
-        object dest = (Vector3)destination - (Vector3)orbitctr;
-        object dist = ((Vector3)dest).magnitude;
+        Vector3 dest = destination - orbitctr;
+        float dist = dest.magnitude;
         float scale;
         if (playmode)
         {
@@ -775,14 +775,14 @@ public class valvatra : MonoBehaviour
         }
         else
         {
-            scale = ((float)dist / 20);
+            scale = dist / 20;
         }
-        object movement = ((Vector3)dest).normalized * (float)scale;
-        if ((float)dist < (float)scale || (float)dist == 0 || ((Vector3)movement).magnitude == 0)
+        Vector3 movement = dest.normalized * scale;
+        if (dist < scale || dist == 0 || movement.magnitude == 0)
         {
             orbitctr = destination;
             float da0 = 0.02f;
-            if (Mathf.Abs((float)dddest - (float)dd) < da0 * zoomstep)
+            if (Mathf.Abs(dddest - dd) < da0 * zoomstep)
             {
                 dd = dddest;
             }
@@ -791,21 +791,21 @@ public class valvatra : MonoBehaviour
                 if (playmode == true)
                 {
                     print("playmode dd = " + dd);
-                    dd = (float)dd + 0.1f * zoomstep * Mathf.Sign((float)dddest - (float)dd);
+                    dd = dd + 0.1f * zoomstep * Mathf.Sign(dddest - dd);
                 }
                 else
                 {
-                    dd = (float)dd + da0 * zoomstep * ((float)dddest - (float)dd);
+                    dd = dd + da0 * zoomstep * (dddest - dd);
                 }
             }
             updateRot(0.05f);
         }
         else
         {
-            orbitctr = (Vector3)orbitctr + (Vector3)movement;
-            object ratio = ((Vector3)movement).magnitude / ((Vector3)dest).magnitude;
-            dd = (float)dd + ((float)dddest - (float)dd) * (float)ratio;
-            updateRot((float)ratio);
+            orbitctr = orbitctr + movement;
+            float ratio = movement.magnitude / dest.magnitude;
+            dd = dd + (dddest - dd) * ratio;
+            updateRot(ratio);
         }
         bool lightmove = false;
         if (Input.GetKey("l") == true)
@@ -874,24 +874,22 @@ public class valvatra : MonoBehaviour
                 }
             }
         }
-        Vector3 position = (Quaternion)rotation * new Vector3(0, 0, (float)-dd) + (Vector3)orbitctr;
-        float wh;
-        wh = minh;
-        float heighttest;
+        Vector3 position = rotation * new Vector3(0, 0, -dd) + orbitctr;
+        float wh = minh;
         if (terrainvisible == 1)
         {
-            heighttest = terrain1.SampleHeight(((Vector3)position));
+            float heighttest = terrain1.SampleHeight(position);
             if (heighttest + 1 > wh)
             {
                 wh = heighttest + 1;
             }
         }
-        if ((float)((Vector3)position).y < wh)
+        if (position.y < wh)
         {
             position.y = wh;
         }
-        transform.rotation = ((Quaternion)rotation);
-        transform.position = ((Vector3)position);
+        transform.rotation = rotation;
+        transform.position = position;
         if (Input.GetKey("r") == true)
         {
             print("reset light");
@@ -899,16 +897,16 @@ public class valvatra : MonoBehaviour
             yl = 0;
             rotationl = Quaternion.Euler(yl, xl, 0);
         }
-        cameralight.transform.rotation = ((Quaternion)rotation * (Quaternion)rotationl);
+        cameralight.transform.rotation = rotation * rotationl;
         if (Input.GetAxis("Mouse ScrollWheel") > 0 || Input.GetKey("q") == true)
         {
-            dddest = (float)dddest + zoomstep;
+            dddest = dddest + zoomstep;
         }
         else
         {
             if (Input.GetAxis("Mouse ScrollWheel") < 0 || Input.GetKey("e") == true)
             {
-                dddest = (float)dddest - zoomstep;
+                dddest = dddest - zoomstep;
             }
         }
         dddest = Mathf.Clamp(Mathf.RoundToInt(dddest), mind, maxd);
@@ -923,9 +921,9 @@ public class valvatra : MonoBehaviour
                     if (hit.transform == hitareas.Find((string)g))
                     {
                         print("found " + hit.transform);
-                        object maxs = camera1.WorldToScreenPoint(hit.transform.renderer.bounds.max);
-                        object mides = camera1.WorldToScreenPoint(hit.transform.renderer.bounds.center);
-                        bmtrans.setAttr(((Vector3)mides).x, ((Vector3)maxs).y, (string)g);
+                        Vector3 maxs = camera1.WorldToScreenPoint(hit.transform.renderer.bounds.max);
+                        Vector3 mides = camera1.WorldToScreenPoint(hit.transform.renderer.bounds.center);
+                        bmtrans.setAttr(mides.x, maxs.y, (string)g);
                         textshown = true;
                     }
                 }
@@ -945,27 +943,27 @@ public class valvatra : MonoBehaviour
             print("hit home");
             goHome();
         }
-        object incr = pan * (float)dd;
+        float incr = pan * dd;
         if (Input.GetKey(KeyCode.DownArrow) == true || Input.GetKey("s") == true)
         {
             print("press down");
-            destination = ((Vector3)destination) + new Vector3(0, (float)incr, 0);
+            destination = destination + new Vector3(0, incr, 0);
         }
         if (Input.GetKey(KeyCode.UpArrow) == true || Input.GetKey("w") == true)
         {
             print("press up");
-            destination = ((Vector3)destination) - new Vector3(0, (float)incr, 0);
+            destination = destination - new Vector3(0, incr, 0);
         }
-        object dirslideh = (Quaternion)rotation * new Vector3((float)1, 0, 0);
+        Vector3 dirslideh = rotation * new Vector3(1, 0, 0);
         if (Input.GetKey(KeyCode.LeftArrow) == true || Input.GetKey("a") == true)
         {
             print("press left");
-            destination = (Vector3)destination + (float)incr * (Vector3)dirslideh;
+            destination = destination + incr * dirslideh;
         }
         if (Input.GetKey(KeyCode.RightArrow) == true || Input.GetKey("d") == true)
         {
             print("press right");
-            destination = (Vector3)destination - (float)incr * (Vector3)dirslideh;
+            destination = destination - incr * dirslideh;
         }
         if (intSbarValue != previntSbarValue || strSbarValue != prevstrSbarValue)
         {
