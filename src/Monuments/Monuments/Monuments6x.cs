@@ -35,8 +35,8 @@ public class Translations6 {
     public string translate;
     public string prevtranslate;
     public int pstrn;
-    public object tpresscnt;
-    public object allshown;
+    public int tpresscnt;
+    public bool allshown;
     public Vector3 screenpt;
     public float cx;
     public float cy;
@@ -69,9 +69,9 @@ public class Translations6 {
     // layout. Returns whether it changed.
     public bool describe(bool mousemotion, Font font)
     {
-        if (System.Convert.ToInt32(this.tpresscnt) > 0 && mousemotion == false && System.Object.Equals(this.allshown, false))
+        if (this.tpresscnt > 0 && mousemotion == false && this.allshown == false)
             this.translate = "all";
-        else if (System.Convert.ToInt32(this.tpresscnt) == 0)
+        else if (this.tpresscnt == 0)
         {
             this.translate = "none";
             this.allshown = false;
@@ -96,73 +96,53 @@ public class Translations6 {
         }
         else if (switch1 == "layer9")
         {
-            object o = this.labels[9];
-            if (!(o is string)) o = System.Convert.ChangeType(o, typeof(string));
-            label = (string)o;
-            nl = (int)9;
+            label = (string)this.labels[9];
+            nl = 9;
         }
         else if (switch1 == "layer8")
         {
-            object o2 = this.labels[8];
-            if (!(o2 is string)) o2 = System.Convert.ChangeType(o2, typeof(string));
-            label = (string)o2;
-            nl = (int)8;
+            label = (string)this.labels[8];
+            nl = 8;
         }
         else if (switch1 == "layer7")
         {
-            object o3 = this.labels[7];
-            if (!(o3 is string)) o3 = System.Convert.ChangeType(o3, typeof(string));
-            label = (string)o3;
-            nl = (int)7;
+            label = (string)this.labels[7];
+            nl = 7;
         }
         else if (switch1 == "layer6")
         {
-            object o4 = this.labels[6];
-            if (!(o4 is string)) o4 = System.Convert.ChangeType(o4, typeof(string));
-            label = (string)o4;
-            nl = (int)6;
+            label = (string)this.labels[6];
+            nl = 6;
         }
         else if (switch1 == "layer5")
         {
-            object o5 = this.labels[5];
-            if (!(o5 is string)) o5 = System.Convert.ChangeType(o5, typeof(string));
-            label = (string)o5;
-            nl = (int)5;
+            label = (string)this.labels[5];
+            nl = 5;
         }
         else if (switch1 == "layer4")
         {
-            object o6 = this.labels[4];
-            if (!(o6 is string)) o6 = System.Convert.ChangeType(o6, typeof(string));
-            label = (string)o6;
-            nl = (int)4;
+            label = (string)this.labels[4];
+            nl = 4;
         }
         else if (switch1 == "layer3")
         {
-            object o7 = this.labels[3];
-            if (!(o7 is string)) o7 = System.Convert.ChangeType(o7, typeof(string));
-            label = (string)o7;
-            nl = (int)3;
+            label = (string)this.labels[3];
+            nl = 3;
         }
         else if (switch1 == "layer2")
         {
-            object o8 = this.labels[2];
-            if (!(o8 is string)) o8 = System.Convert.ChangeType(o8, typeof(string));
-            label = (string)o8;
-            nl = (int)2;
+            label = (string)this.labels[2];
+            nl = 2;
         }
         else if (switch1 == "layer1")
         {
-            object o9 = this.labels[1];
-            if (!(o9 is string)) o9 = System.Convert.ChangeType(o9, typeof(string));
-            label = (string)o9;
-            nl = (int)1;
+            label = (string)this.labels[1];
+            nl = 1;
         }
         else if (switch1 == "layer0")
         {
-            object o10 = this.labels[0];
-            if (!(o10 is string)) o10 = System.Convert.ChangeType(o10, typeof(string));
-            label = (string)o10;
-            nl = (int)0;
+            label = (string)this.labels[0];
+            nl = 0;
         }
         else if (switch1 == "landofnosun")
         {
@@ -240,13 +220,9 @@ public class Translations6 {
         this.label2 = System.String.Empty;
         if (nl != -1)
         {
-            int j = 9;
-            for (; j >= 0; j = j - 1)
+            for (int j = 9; j >= 0; j = j - 1)
             {
-                Translations6 l13 = this;
-                object res13 = System.String.Concat(this.label2, this.labels[j]);
-                if (!(res13 is string)) res13 = System.Convert.ChangeType(res13, typeof(string));
-                l13.label2 = (string)res13;
+                this.label2 = System.String.Concat(this.label2, this.labels[j]);
                 if (j != 0)
                     this.label2 = System.String.Concat(this.label2, "\n");
             }

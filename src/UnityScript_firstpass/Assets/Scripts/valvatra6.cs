@@ -683,7 +683,7 @@ public class valvatra6 : UnityEngine.MonoBehaviour
         if (UnityEngine.Input.GetKey("t") == true)
         {
             tpressed = true;
-            this.translations.tpresscnt = System.Convert.ToInt32(this.translations.tpresscnt) + 1;
+            this.translations.tpresscnt = this.translations.tpresscnt + 1;
         }
         else
             this.translations.tpresscnt = 0;

@@ -17,7 +17,7 @@ public class bmtranslations : MonoBehaviour
 
     public virtual void incrCnt()
     {
-        translations.tpresscnt = Convert.ToInt32(translations.tpresscnt) + 1;
+        translations.tpresscnt = translations.tpresscnt + 1;
     }
 
     public virtual void resetCnt()
