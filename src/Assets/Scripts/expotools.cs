@@ -349,8 +349,8 @@ public class expotools : MonoBehaviour {
 		else rotateobject = false;
 		
 		if(rotateobject == true){
-			Quaternion tempvect = Quaternion.Euler(0,0,orot);
-			target.rotation = tempvect;
+			Quaternion rot = Quaternion.Euler(0,0,orot);
+			target.rotation = rot;
 			target.position = target.position + (destination - target.renderer.bounds.center);
 		}
 		
@@ -474,14 +474,14 @@ public class expotools : MonoBehaviour {
 			print("press up");
 			destination = destination - new Vector3(0,panz,0);
 		}
-		Vector3 temp = rotation * new Vector3(1,0,0);
+		Vector3 right = rotation * new Vector3(1,0,0);
 		if(Input.GetKey(KeyCode.LeftArrow) == true || Input.GetKey("a") == true){
 			print("press left");
-			destination = destination + panz * temp;
+			destination = destination + panz * right;
 		}
 		if(Input.GetKey(KeyCode.RightArrow) == true || Input.GetKey("d") == true){
 			print("press right");
-			destination = destination - panz * temp;
+			destination = destination - panz * right;
 		}
 		
 		if(intSbarValue != previntSbarValue || strSbarValue != prevstrSbarValue) updateLight();

@@ -264,9 +264,7 @@ public class valvatra_gorot : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		GUI.skin = customSkin;
-		string rstr = null;
-		Vector2 rg;
-		rg = default(Vector2);
+
 		ix = 10;
 		iy = (Screen.height-75);
 		int width = 64;
@@ -510,15 +508,15 @@ public class valvatra_gorot : MonoBehaviour
 		}
 		
 		//FOR MOVING TOWARD NEW TARGET
-		 Vector3 b1 = destination-orbitctr;
-		 float c1 = b1.magnitude;
+		 Vector3 dist = destination-orbitctr;
+		 float d = dist.magnitude;
 		 
 		
-		float a1 = TSpeed;
-		a1 = c1/20;
+		float step = TSpeed;
+		step = d/20;
 		
-		Vector3 d1 = b1.normalized*(a1);
-		if ((c1 < a1) | (c1 == 0) | (d1.magnitude == 0)){
+		Vector3 move = dist.normalized*(step);
+		if ((d < step) | (d == 0) | (move.magnitude == 0)){
 		    orbitctr = destination; //TSpeed is going to be a percentage from the current one
 		    float vel = 0.02f;
 			if (Mathf.Abs(dddest - dd) < vel*zoomstep)
@@ -528,8 +526,8 @@ public class valvatra_gorot : MonoBehaviour
 		    updateRot(0.05f);
 		}
 		else {
-			orbitctr = orbitctr + d1; //TSpeed is going to be a percentage from the current one
-			float t = d1.magnitude/b1.magnitude;
+			orbitctr = orbitctr + move; //TSpeed is going to be a percentage from the current one
+			float t = move.magnitude/dist.magnitude;
 			dd = dd + ( t )*(dddest - dd);
 			updateRot(t);
 		}	    
@@ -656,16 +654,16 @@ public class valvatra_gorot : MonoBehaviour
 			destination = destination - new Vector3(0.0f, speed, 0.0f);
 		}
 		
-		Vector3 forw = rotation * new Vector3(1f, 0.0f, 0.0f);
+		Vector3 right = rotation * new Vector3(1f, 0.0f, 0.0f);
 		if (Input.GetKey(KeyCode.LeftArrow) == true || Input.GetKey("a") == true)
 		{
 			print("press left");
-			destination = destination + speed*forw;
+			destination = destination + speed*right;
 		}
 		if (Input.GetKey(KeyCode.RightArrow) == true || Input.GetKey("d") == true)
 		{
 			print("press right");
-			destination = destination - speed*forw;
+			destination = destination - speed*right;
 		}
 	
 		if (intSbarValue != previntSbarValue | strSbarValue != prevstrSbarValue) updateLight();

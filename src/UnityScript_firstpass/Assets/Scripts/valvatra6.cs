@@ -384,36 +384,36 @@ public class valvatra6 : UnityEngine.MonoBehaviour
     public virtual void updateLight()
     {
         UnityEngine.MonoBehaviour.print((object)"update light");
-        float I = this.strSbarValue;
-        float l = this.intSbarValue;
+        float s = this.strSbarValue;
+        float i = this.intSbarValue;
         if (this.rendermode != "line")
         {
             float D = default(float);
             float A = default(float);
-            if (I > 0.5F)
+            if (s > 0.5F)
             {
-                D = (float)l;
-                A = (float)((1 - I) * D / I);
+                D = i;
+                A = (1 - s) * D / s;
             }
             else
             {
-                A = (float)l;
-                D = (float)(I * A / (1 - I));
+                A = i;
+                D = s * A / (1 - s);
             }
 
-            UnityEngine.MonoBehaviour.print((object)("I = " + l + "  S = " + I + "  A = " + A + "  D = " + D));
+            UnityEngine.MonoBehaviour.print((object)("I = " + i + "  S = " + s + "  A = " + A + "  D = " + D));
             UnityEngine.RenderSettings.ambientLight = new UnityEngine.Color(A, A, A);
             this.cameralight.intensity = D;
         }
         else
         {
-            float A = l;
+            float A = i;
             float D = 0.1F;
             UnityEngine.RenderSettings.ambientLight = new UnityEngine.Color(A, A, A);
             this.cameralight.intensity = D;
-            this.mat_obv_lin.SetFloat("_b", 2 * I);
-            this.mat_rev_lin.SetFloat("_b", 2 * I);
-            UnityEngine.MonoBehaviour.print((object)("I = " + l + "  S = " + I + "  A = " + A + "  D = " + D));
+            this.mat_obv_lin.SetFloat("_b", 2 * s);
+            this.mat_rev_lin.SetFloat("_b", 2 * s);
+            UnityEngine.MonoBehaviour.print((object)("I = " + i + "  S = " + s + "  A = " + A + "  D = " + D));
         }
 
     }
@@ -676,9 +676,9 @@ public class valvatra6 : UnityEngine.MonoBehaviour
             this.updateRot(perc);
         }
 
-        bool rightbutton = false;
+        bool lightmove = false;
         if (UnityEngine.Input.GetKey("l") == true)
-            rightbutton = true;
+            lightmove = true;
         bool tpressed = false;
         if (UnityEngine.Input.GetKey("t") == true)
         {
@@ -697,7 +697,7 @@ public class valvatra6 : UnityEngine.MonoBehaviour
         if (mx == 0 && my == 0) this.mousemotion = false;
         else this.mousemotion = true;
         if (UnityEngine.Input.GetMouseButton(0) == true && mbinsbar == false)
-            if (rightbutton == true)
+            if (lightmove == true)
             {
                 if (mx != 0 || my != 0)
                 {

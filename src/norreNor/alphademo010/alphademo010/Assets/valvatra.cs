@@ -321,29 +321,29 @@ public class valvatra : MonoBehaviour
         print("update light");
         float s = strSbarValue;
         float i = intSbarValue;
-        float sw;
+        float a;
         float d;
         if (rendermode != "line")
         {
             if (s > 0.5f)
             {
                 d = i;
-                sw = (1 - s) * d / s;
+                a = (1 - s) * d / s;
             }
             else
             {
-                sw = i;
-                d = s * sw / (1 - s);
+                a = i;
+                d = s * a / (1 - s);
             }
-            print("I = " + i + "  S = " + s + "  A = " + sw + "  D = " + d);
-            RenderSettings.ambientLight = new Color(sw, sw, sw);
+            print("I = " + i + "  S = " + s + "  A = " + a + "  D = " + d);
+            RenderSettings.ambientLight = new Color(a, a, a);
             cameralight.intensity = d;
         }
         else
         {
-            sw = i;
+            a = i;
             d = 0.1f;
-            RenderSettings.ambientLight = new Color(sw, sw, sw);
+            RenderSettings.ambientLight = new Color(a, a, a);
             cameralight.intensity = d;
             mat_obv_lin.SetFloat("_b", 2 * s);
             mat_rev_lin.SetFloat("_b", 2 * s);
@@ -351,7 +351,7 @@ public class valvatra : MonoBehaviour
             {
                 sixobj.setBlendFraction(2 * s);
             }
-            print("I = " + i + "  S = " + s + "  A = " + sw + "  D = " + d);
+            print("I = " + i + "  S = " + s + "  A = " + a + "  D = " + d);
         }
     }
 
