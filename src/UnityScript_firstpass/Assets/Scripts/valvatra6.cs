@@ -292,7 +292,7 @@ public class valvatra6 : UnityEngine.MonoBehaviour
         this.rotationl = UnityEngine.Quaternion.Euler(this.yl, this.xl, 0.0F);
         this.dddest = this.far;
         this.dd = this.dddest;
-        this.camera1.cullingMask = this.camera1.cullingMask & -513;
+        this.camera1.cullingMask = this.camera1.cullingMask & ~(1 << 9);
         this.camera1.backgroundColor = new UnityEngine.Color(0.0F, 0.0F, 0.0F);
         UnityEngine.RenderSettings.ambientLight = new UnityEngine.Color(0.1F, 0.1F, 0.1F);
         this.cameralight.intensity = 0.6F;
@@ -766,18 +766,13 @@ public class valvatra6 : UnityEngine.MonoBehaviour
                 while (b.MoveNext())
                 {
                     var str = (object)b.Current;
-                    object res9 = str;
-                    if (!(str is string)) res9 = System.Convert.ChangeType(res9, typeof(string));
-                    if (rhit.transform == this.hitareas.Find((string)res9))
+                    if (rhit.transform == this.hitareas.Find((string)str))
                     {
                         UnityEngine.Vector3 a = this.camera1.WorldToScreenPoint(((UnityEngine.Component)rhit.transform).renderer.bounds.max);
                         UnityEngine.Vector3 at = this.camera1.WorldToScreenPoint(((UnityEngine.Component)rhit.transform).renderer.bounds.center);
                         this.translations.screenpt.x = ((float)at.x);
                         this.translations.screenpt.y = ((float)a.y);
-                        Translations6 l14 = this.translations;
-                        object res14 = str;
-                        if (!(str is string)) res14 = System.Convert.ChangeType(res14, typeof(string));
-                        l14.translate = (string)res14;
+                        this.translations.translate = (string)str;
                         UnityScript.Lang.UnityRuntimeServices.Update(b, str);
                         this.textshown = true;
                     }
