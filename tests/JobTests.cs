@@ -5,7 +5,7 @@ using static Session;
 // One test a job of ../shared/JOBS.md, played in the example's scene for each controller whose code does it.
 public class JobTests
 {
-    // J1: at far from the tablet's centre, at the initial angles; light with the camera; then updateLight's values.
+    // Start: at far from the tablet's centre, at the initial angles; light with the camera; then updateLight's values.
     [Theory]
     [InlineData("expotools", "10.00,0.00,0.00", "-257", "0.80", "0.34")]
     [InlineData("valvatra_gorot", "10.00,0.00,0.00", "-257", "0.80", "0.34")]
@@ -23,7 +23,7 @@ public class JobTests
         Assert.Equal(intensity, Field(state, "intensity"));
     }
 
-    // J2: a drag turns the camera, clamped, and the view stays where it was dragged.
+    // A drag turns the camera, clamped, and the view stays where it was dragged.
     [Theory]
     [InlineData("expotools")]
     [InlineData("valvatra_gorot")]
@@ -38,7 +38,7 @@ public class JobTests
         Assert.Equal(150, Distance(state), 2);
     }
 
-    // J3: q / scroll move the distance's goal by zoomstep, held within [mind, maxd].
+    // q / scroll move the distance's goal by zoomstep, held within [mind, maxd].
     [Theory]
     [InlineData("expotools")]
     [InlineData("valvatra_gorot")]
@@ -52,7 +52,7 @@ public class JobTests
         Assert.Equal(20, Distance(session.Play("scroll:-1 frames:100", "frames:300")), 2);
     }
 
-    // J4: w moves the orbit centre down by pan x distance, d sideways along the camera's right.
+    // w moves the orbit centre down by pan x distance, d sideways along the camera's right.
     [Theory]
     [InlineData("expotools")]
     [InlineData("valvatra_gorot")]
@@ -65,7 +65,7 @@ public class JobTests
         Assert.Equal("-1.50,24.55,-147.72", Field(session.Play("key:d", "frames:300"), "camera"));
     }
 
-    // J5: the home button and the Home key bring back distance close and the initial angles, also after a drag
+    // The home button and the Home key bring back distance close and the initial angles, also after a drag
     // along one axis only.
     [Theory]
     [InlineData("expotools")]
@@ -83,7 +83,7 @@ public class JobTests
         Assert.Equal(50, Distance(state), 2);
     }
 
-    // J6: the turn button shows the reverse, and again the obverse.
+    // The turn button shows the reverse, and again the obverse.
     [Theory]
     [InlineData("expotools", "0.00,0.00,180.00")]
     [InlineData("valvatra_gorot", "0.00,0.00,180.00")]
@@ -95,7 +95,7 @@ public class JobTests
         Assert.Equal("0.00,0.00,0.00", Field(session.Play("", "click:turn frames:21"), "model"));
     }
 
-    // J7: l with a drag moves the light; r puts it back with the camera; after reset the next l-drag is swallowed.
+    // l with a drag moves the light; r puts it back with the camera; after reset the next l-drag is swallowed.
     [Theory]
     [InlineData("expotools")]
     [InlineData("valvatra_gorot")]
@@ -113,7 +113,7 @@ public class JobTests
         Assert.NotEqual(camera, Field(session.Play("key:l drag:1,0"), "light"));
     }
 
-    // J8: the tex / shd / lin buttons put their materials on the faces.
+    // The tex / shd / lin buttons put their materials on the faces.
     [Theory]
     [InlineData("expotools", "obverse:mat_obv_{0},reverse:mat_rev_{0},side:mat_sid_{0}")]
     [InlineData("valvatra_gorot", "target1:mat_obv_{0},target2:mat_obv_{0}2")]
@@ -128,7 +128,7 @@ public class JobTests
             Assert.Equal(string.Format(materials, mode), Field(session.Play("click:" + mode, ""), "materials"));
     }
 
-    // J9: sun raises the intensity, the slider sets it, and updateLight splits it into ambient and light; in line
+    // Sun raises the intensity, the slider sets it, and updateLight splits it into ambient and light; in line
     // mode the ambient is the intensity, the light 0.1, and the line materials' _b twice the strength.
     [Theory]
     [InlineData("expotools", "0.85", "0.36", "0.55", "0.24", "mat_obv_lin._b:0.60,mat_rev_lin._b:0.60")]
@@ -153,7 +153,7 @@ public class JobTests
         Assert.Contains(lines, Field(state, "set"));
     }
 
-    // J10: hovering help / info / scan draws the image centred and at least half the screen wide; a button its tip.
+    // Hovering help / info / scan draws the image centred and at least half the screen wide; a button its tip.
     [Theory]
     [InlineData("expotools")]
     [InlineData("valvatra_gorot")]
@@ -169,7 +169,7 @@ public class JobTests
         Assert.EndsWith("gui=box:\"turn\\nmodel\"", session.Play("hover:turn"));
     }
 
-    // J11: space over target1 makes it the target at distance close; a miss says so.
+    // Space over target1 makes it the target at distance close; a miss says so.
     [Theory]
     [InlineData("expotools")]
     [InlineData("valvatra_gorot")]
@@ -183,7 +183,7 @@ public class JobTests
         Assert.EndsWith("Hit nothing\n", session.printed.ToString());
     }
 
-    // J12: nextmodel moves the orbit to target2, and back.
+    // nextmodel moves the orbit to target2, and back.
     [Fact]
     public void NextModelSwitchesTargets()
     {
@@ -192,7 +192,7 @@ public class JobTests
         Assert.Equal(150, Distance(session.Play("click:nextmodel", "frames:400")), 2);
     }
 
-    // J13: Start loads one mask per area, a blank placeholder named after the missing file.
+    // Start loads one mask per area, a blank placeholder named after the missing file.
     [Fact]
     public void StartLoadsTheMasks()
     {
@@ -202,7 +202,7 @@ public class JobTests
         Assert.Contains("mat_obv_lin._MainMask1:mask_citySusa", session.Play("key:t point:citySusa", "key:t point:citySusa mouse:1,0"));
     }
 
-    // J14: t held still gives the hint; moving over an area its label, over a layer the ten stacked lines; releasing
+    // t held still gives the hint; moving over an area its label, over a layer the ten stacked lines; releasing
     // t hides it.
     [Theory]
     [InlineData("valvatra6")]
@@ -221,7 +221,7 @@ public class JobTests
         Assert.EndsWith("gui=", session.Play(""));
     }
 
-    // J17: toggleTerrain, called while t goes down, shows the terrain layer and keeps the camera above it; again hides it.
+    // toggleTerrain, called while t goes down, shows the terrain layer and keeps the camera above it; again hides it.
     [Theory]
     [InlineData("expotools", "-1", "-257")]
     [InlineData("valvatra_gorot", "-1", "-257")]
@@ -244,7 +244,7 @@ public class JobTests
         Assert.Equal("0.00,26.05,-147.72", Field(state, "camera"));
     }
 
-    // J18: ClampAngle wraps once past +-360, then clamps.
+    // ClampAngle wraps once past +-360, then clamps.
     [Theory]
     [InlineData(typeof(expotools))]
     [InlineData(typeof(valvatra_gorot))]

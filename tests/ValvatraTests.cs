@@ -4,7 +4,7 @@ using static Session;
 // The jobs whose paths in valvatra differ from the other controllers'.
 public class ValvatraTests
 {
-    // J6: target1 and the viewcube half-turn about axes[0]; the front flips, and only the front is explained.
+    // target1 and the viewcube half-turn about axes[0]; the front flips, and only the front is explained.
     [Fact]
     public void TurnFlipsTheFront()
     {
@@ -18,7 +18,7 @@ public class ValvatraTests
         Assert.Contains("gui=box:\"Move over the highlighted areas", session.Play("key:t point:cityBabylon"));
     }
 
-    // J10, J8: with damiaan the scan button and the render-mode buttons are gone; help takes scan's place.
+    // With damiaan the scan button and the render-mode buttons are gone; help takes scan's place.
     [Fact]
     public void DamiaanHasNoScanOrRenderButtons()
     {
@@ -29,7 +29,7 @@ public class ValvatraTests
         Assert.DoesNotContain("shd", Field(session.Play("", "click:shd", ""), "materials"));
     }
 
-    // J15: an arrow turns the model and the viewcube a quarter about the current axes; sixsided fades from the old
+    // An arrow turns the model and the viewcube a quarter about the current axes; sixsided fades from the old
     // front shape to the new one, switching half way; the axes are updated after.
     [Fact]
     public void ViewCubeArrowsTurnAQuarter()
@@ -47,7 +47,7 @@ public class ValvatraTests
         Assert.Equal("re", Field(session.Play("", "click:vright frames:40"), "shown"));
     }
 
-    // J16: play runs the tour at constant speed and it ends by itself; Escape stops it, also between
+    // Play runs the tour at constant speed and it ends by itself; Escape stops it, also between
     // its steps.
     [Fact]
     public void PlayRunsTheDemoTour()
