@@ -264,7 +264,6 @@ public class valvatra_gorot : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		GUI.skin = customSkin;
-
 		ix = 10;
 		iy = (Screen.height-75);
 		int width = 64;
@@ -516,7 +515,7 @@ public class valvatra_gorot : MonoBehaviour
 		step = d/20;
 		
 		Vector3 move = dist.normalized*(step);
-		if ((d < step) | (d == 0) | (move.magnitude == 0)){
+		if (d < step || d == 0 || move.magnitude == 0){
 		    orbitctr = destination; //TSpeed is going to be a percentage from the current one
 		    float vel = 0.02f;
 			if (Mathf.Abs(dddest - dd) < vel*zoomstep)
